@@ -1,0 +1,11 @@
+using Entitas;
+
+// Trap
+namespace Cactus
+{
+    [Game]
+    public class TrapStatusComponent : IComponent
+    {
+        public TrapStatus value;
+    }
+}

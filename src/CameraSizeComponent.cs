@@ -1,0 +1,9 @@
+using UnityEngine;
+using Entitas;
+using LockStep;
+
+[Game, Unique]
+public class CameraSizeComponent : IComponent
+{
+    public float value;
+}

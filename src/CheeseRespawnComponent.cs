@@ -1,0 +1,7 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using Null = JetBrains.Annotations.NotNullAttribute;
+
+
+[Game]
+public class CheeseRespawnComponent : IComponent { }

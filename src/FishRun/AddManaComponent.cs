@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace FishRun
+{
+    [Game]
+    public class AddManaComponent : IComponent
+    {
+        public float value;
+    }
+}

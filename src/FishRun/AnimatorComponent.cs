@@ -1,0 +1,8 @@
+namespace FishRun
+{
+    [Game]
+    public class AnimatorComponent : Entitas.IComponent
+    {
+        public IAnimator value;
+    }
+}

@@ -1,0 +1,8 @@
+using Entitas;
+
+namespace FishRun {
+    [Game]
+    public class AssetComponent : IComponent {
+        public string value;
+    }
+}

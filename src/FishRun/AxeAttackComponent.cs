@@ -1,0 +1,9 @@
+using Entitas;
+
+namespace FishRun
+{
+    [Game]
+    public class AxeAttackComponent : Entitas.IComponent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FishRun
+{
+    [Game]
+    public class BuffComponent : Entitas.IComponent
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace FishRun
+{
+    [Game]
+    public class BuffTypeComponent : Entitas.IComponent
+    {
+        public BuffType value;
+    }
+}

@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+namespace FishRun
+{
+	[Status, Unique]
+	public class GameTimeComponent : IComponent
+	{
+		public float value;
+	}
+}

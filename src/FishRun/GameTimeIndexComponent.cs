@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+namespace FishRun
+{
+	[Status, Unique]
+	public class GameTimeIndexComponent : IComponent
+	{
+		public int value;
+	}
+}

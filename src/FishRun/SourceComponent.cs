@@ -1,0 +1,8 @@
+namespace FishRun
+{
+    [Game]
+    public class SourceComponent : Entitas.IComponent
+    {
+        public int value;
+    }
+}

@@ -1,0 +1,6 @@
+using Entitas;
+
+namespace FishRun {
+    [Game]
+    public class TriggerExitedComponent : IComponent { }
+}

@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace FishRun
+{
+    [Game]
+    public class TurboConsumeManaRadio : IComponent
+    {
+        public float value;
+    }
+}
