@@ -1,7 +1,6 @@
 using UnityEngine;
 using Entitas;
 using FishRun;
-using FishRun.Enum;
 using Config;
 
 /// <summary>

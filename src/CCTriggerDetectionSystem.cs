@@ -4,6 +4,7 @@ using ECS;
 using UnityEngine;
 using DrariRia.Utils;
 using DrariRia;
+using FishRun;
 
 /// <summary>
 /// 对CC碰撞的检测系统

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Entitas;
+using Entitas.CodeGeneration.Attributes;
 using LockStep;
 
 [Game, Unique]

@@ -5,6 +5,7 @@ using ECS;
 using UnityEngine;
 using LockStep;
 using DrariRia;
+using FishRun;
 
 /// <summary>
 /// Fakes a collision by box-casting characters forward, then knocking each colliding pair apart and

@@ -42,13 +42,13 @@ public class TriggerProcessSystem : IExecuteSystem
             while (enumertor.MoveNext())
             {
                 var record = enumertor.Current.Value;
-                if (record.status == FishRun.TriggerStatus.Exit)
+                if (record.status == TriggerStatus.Exit)
                 {
                     _keysToRemove.Add(record.targetId);
                 }
                 else
                 {
-                    record.status = FishRun.TriggerStatus.Exit;
+                    record.status = TriggerStatus.Exit;
                 }
             }
 
@@ -73,14 +73,14 @@ public class TriggerProcessSystem : IExecuteSystem
                 if (triggerRecord.ContainsKey(triggerData.targetId))
                 {
                     triggerRecord[triggerData.targetId] = triggerData;
-                    triggerData.status = FishRun.TriggerStatus.Stay;
+                    triggerData.status = TriggerStatus.Stay;
 
                     _triggerService.TriggerStay(triggerData);
                 }
                 else
                 {
                     triggerRecord.Add(triggerData.targetId, triggerData);
-                    triggerData.status = FishRun.TriggerStatus.Enter;
+                    triggerData.status = TriggerStatus.Enter;
 
                     _triggerService.TriggerEnter(triggerData);
                 }
@@ -90,7 +90,7 @@ public class TriggerProcessSystem : IExecuteSystem
             enumertor = triggerRecord.GetEnumerator();
             while (enumertor.MoveNext())
             {
-                if(enumertor.Current.Value.status == FishRun.TriggerStatus.Exit)
+                if(enumertor.Current.Value.status == TriggerStatus.Exit)
                 {
                     _triggerService.TriggerExit(enumertor.Current.Value);
                 }

@@ -75,7 +75,7 @@ public class ViewService : Service, IViewService
 
         if (view is UTrap)
         {
-            ((UTrap)view).SetTrapStatus(entity.trapStatus.value);
+            ((UTrap)view).SetTrapStatus(entity.trapStatus.value, entity.targetId.value > 0, contexts.game.hasLocalPlayer && contexts.game.localPlayer.value.playerId.value == entity.targetId.value);
         }
 
         if (entity.isCreep)

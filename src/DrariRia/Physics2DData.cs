@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using UnityEngine;
-namespace DrariRia
+namespace FishRun
 {
     /// <summary>
     /// Raw contacts are gathered each frame. The record maps a long key to the last known data for

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using UnityEngine;
 using ECS;
-namespace DrariRia
+namespace FishRun
 {
     [Game]
     public class ColliderComponent : IComponent

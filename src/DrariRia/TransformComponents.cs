@@ -1,7 +1,7 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 
-namespace DrariRia
+namespace FishRun
 {
     /// <summary>
     /// The Event attribute makes a listener fire whenever the position or rotation is replaced on

@@ -1,0 +1,172 @@
+// The short example that does Unity's part, headless: it builds what scene "Main" holds, runs the
+// player loop at about 30 frames a second and passes typed commands from standard input to the UI.
+using System;
+using System.Collections.Concurrent;
+using System.Globalization;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace FishRunHost
+{
+    public static class Program
+    {
+        const float FrameTime = 1f / 30f;
+
+        static readonly Assembly Game = Assembly.Load("FishRun");
+
+        public static int Main(string[] args)
+        {
+            HeadlessPlayer.CallRuntimeInitializeMethods(true, Game);
+            HeadlessPlayer.BuildScene("Main", BuildSceneMain);
+            HeadlessPlayer.CallRuntimeInitializeMethods(false, Game);
+
+            var lines = new BlockingCollection<string>();
+            var reader = new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    lines.Add(line);
+                }
+                lines.Add("quit");
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            float waitLeft = 0f;
+            while (!HeadlessPlayer.QuitRequested)
+            {
+                string line;
+                if (waitLeft <= 0f && lines.TryTake(out line))
+                {
+                    waitLeft = Execute(line.Trim());
+                }
+                HeadlessPlayer.Frame(FrameTime);
+                waitLeft -= FrameTime;
+                Thread.Sleep((int)(FrameTime * 1000));
+            }
+            Console.WriteLine("[host] quit after " + Time.frameCount + " frames");
+            return 0;
+        }
+
+        /// <summary>Runs one command; returns the seconds to wait before the next one.</summary>
+        static float Execute(string line)
+        {
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                return 0f;
+            }
+            string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string command = parts[0];
+            GameObject target = parts.Length > 1 ? FindActive(parts[1]) : null;
+            bool done = true;
+            switch (command)
+            {
+                case "quit":
+                    Application.Quit();
+                    break;
+                case "wait":
+                    return parts.Length > 1 ? float.Parse(parts[1], CultureInfo.InvariantCulture) : 1f;
+                case "screen":
+                    Console.WriteLine(HeadlessInput.Screen(GameObject.Find("UIRoot")));
+                    break;
+                case "click":
+                    done = target != null && HeadlessInput.Click(target);
+                    break;
+                case "type":
+                    done = target != null && HeadlessInput.Type(target, parts.Length > 2 ? parts[2] : "");
+                    break;
+                case "drag":
+                    string[] xy = parts.Length > 2 ? parts[2].Split(' ') : new[] { "0", "0" };
+                    done = target != null && HeadlessInput.Drag(target, new Vector2(
+                        float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture)));
+                    break;
+                default:
+                    Console.WriteLine("[host] commands: click <object>, type <object> <text>, drag <object> <x> <y>, screen, wait <seconds>, quit");
+                    return 0f;
+            }
+            if (!done)
+            {
+                Console.WriteLine("[host] no active object '" + (parts.Length > 1 ? parts[1] : "") + "' for " + command);
+            }
+            return 0f;
+        }
+
+        /// <summary>An active object by name or path, the UI first.</summary>
+        static GameObject FindActive(string name)
+        {
+            GameObject ui = GameObject.Find("UIRoot");
+            if (ui != null)
+            {
+                Transform found = FindBelow(ui.transform, name);
+                if (found != null)
+                {
+                    return found.gameObject;
+                }
+            }
+            return GameObject.Find(name);
+        }
+
+        static Transform FindBelow(Transform parent, string name)
+        {
+            Transform byPath = parent.Find(name);
+            if (byPath != null && byPath.gameObject.activeInHierarchy)
+            {
+                return byPath;
+            }
+            for (int i = 0; i < parent.childCount; i++)
+            {
+                Transform child = parent.GetChild(i);
+                if (!child.gameObject.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (child.name == name)
+                {
+                    return child;
+                }
+                Transform below = FindBelow(child, name);
+                if (below != null)
+                {
+                    return below;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// What scene Main holds. A game type that is not in the build yet is left out, as Unity
+        /// leaves out a script whose class it cannot find.
+        /// </summary>
+        static void BuildSceneMain()
+        {
+            var camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            AddByName(camera, "UnityEngine.Camera");
+            var eventSystem = new GameObject("EventSystem");
+            eventSystem.AddComponent<EventSystem>();
+            var uiRoot = new GameObject("UIRoot");
+            AddByName(uiRoot, "UnityEngine.Canvas");
+            var context = new GameObject("GameContext");
+            foreach (string name in new[] { "DataTableManager", "GameUtilManager", "CameraManager", "DBIManager" })
+            {
+                AddByName(context, name);
+            }
+            var app = new GameObject("GameApp");
+            AddByName(app, "FishRun.GameApp");
+        }
+
+        static void AddByName(GameObject go, string typeName)
+        {
+            Type type = Game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
+            if (type == null)
+            {
+                Console.WriteLine("[host] " + go.name + ": " + typeName + " is not in the build yet");
+                return;
+            }
+            go.AddComponent(type);
+        }
+    }
+}

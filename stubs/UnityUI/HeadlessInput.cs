@@ -1,0 +1,253 @@
+// NOT a Unity API: the headless host's stand-in for the user's finger and eyes. It sends pointer events the
+// way Unity's touch input module would, types into InputFields and prints what the active UI shows.
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine.UI;
+
+namespace UnityEngine.EventSystems
+{
+    public static class HeadlessInput
+    {
+        // Press, release and click on the object: down goes to the first handler up from it, the click to
+        // the pressed object if it is also the click handler. False if the object is missing or inactive,
+        // or nothing up from it handles a press or a click.
+        public static bool Click(GameObject go)
+        {
+            if (go == null || !go.activeInHierarchy)
+            {
+                return false;
+            }
+            PointerEventData data = Press(go, CenterOf(go));
+            bool handled = data.pointerPress != null;
+            Release(go, data);
+            return handled;
+        }
+
+        // A click at a screen point goes to the topmost raycast hit there.
+        public static bool ClickAt(Vector2 position)
+        {
+            EventSystem system = EnsureEventSystem();
+            List<RaycastResult> hits = new List<RaycastResult>();
+            system.RaycastAll(new PointerEventData(system) { position = position }, hits);
+            if (hits.Count == 0)
+            {
+                return false;
+            }
+            PointerEventData data = Press(hits[0].gameObject, position);
+            bool handled = data.pointerPress != null;
+            Release(hits[0].gameObject, data);
+            return handled;
+        }
+
+        // Press, begin drag, one drag step of delta, release and end drag. False if the object is
+        // missing or inactive, or nothing up from it handles a drag.
+        public static bool Drag(GameObject go, Vector2 delta)
+        {
+            if (go == null || !go.activeInHierarchy)
+            {
+                return false;
+            }
+            PointerEventData data = Press(go, CenterOf(go));
+            if (data.pointerDrag == null)
+            {
+                Release(go, data);
+                return false;
+            }
+            ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
+            data.dragging = true;
+            data.eligibleForClick = false;
+            if (data.pointerPress != data.pointerDrag)
+            {
+                ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+                data.pointerPress = null;
+                data.rawPointerPress = null;
+            }
+            data.delta = delta;
+            data.position += delta;
+            data.pointerCurrentRaycast = Hit(go, data.position);
+            ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
+            data.delta = Vector2.zero;
+            Release(go, data);
+            return true;
+        }
+
+        // The InputField on the object takes the text (reporting onValueChanged if it differs) and then
+        // ends the edit (onEndEdit), as when the user types and confirms.
+        public static bool Type(GameObject go, string text)
+        {
+            InputField field = go == null ? null : go.GetComponent<InputField>();
+            if (field == null || !field.IsActive() || !field.IsInteractable())
+            {
+                return false;
+            }
+            EventSystem system = EnsureEventSystem();
+            if (!system.alreadySelecting)
+            {
+                system.SetSelectedGameObject(go);
+            }
+            field.text = text;
+            field.onEndEdit.Invoke(field.text);
+            return true;
+        }
+
+        // One line per active object below root (root included), indented two spaces per depth.
+        public static string Screen(GameObject root)
+        {
+            StringBuilder sb = new StringBuilder();
+            if (root != null && root.activeInHierarchy)
+            {
+                Dump(root.transform, 0, sb);
+            }
+            return sb.ToString();
+        }
+
+        private static void Dump(Transform t, int depth, StringBuilder sb)
+        {
+            sb.Append(' ', depth * 2).Append(t.name);
+            foreach (Component c in t.GetComponents<Component>())
+            {
+                if (c is Text text)
+                {
+                    sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+                }
+                else if (c is Image image)
+                {
+                    if (image.sprite != null)
+                    {
+                        sb.Append(" sprite=").Append(image.sprite.name);
+                    }
+                    if (image.fillAmount != 1f)
+                    {
+                        sb.Append(" fill=").Append(Number(image.fillAmount));
+                    }
+                }
+                else if (c is Toggle toggle)
+                {
+                    sb.Append(" isOn=").Append(toggle.isOn ? "true" : "false");
+                }
+                else if (c is InputField field)
+                {
+                    sb.Append(" input=\"").Append(field.text).Append('"');
+                }
+                else if (c is Slider slider)
+                {
+                    sb.Append(" value=").Append(Number(slider.value));
+                }
+                else if (c is Button button)
+                {
+                    sb.Append(" [button]");
+                    if (!button.IsActive() || !button.IsInteractable())
+                    {
+                        sb.Append(" interactable=false");
+                    }
+                }
+            }
+            sb.Append('\n');
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform child = t.GetChild(i);
+                if (child.gameObject.activeInHierarchy)
+                {
+                    Dump(child, depth + 1, sb);
+                }
+            }
+        }
+
+        private static string Number(float v)
+        {
+            return v.ToString("0.###", CultureInfo.InvariantCulture);
+        }
+
+        // The host normally builds the scene's EventSystem; one is made if it is missing.
+        private static EventSystem EnsureEventSystem()
+        {
+            EventSystem system = EventSystem.current;
+            if (system == null)
+            {
+                system = new GameObject("EventSystem").AddComponent<EventSystem>();
+                EventSystem.current = system;
+            }
+            return system;
+        }
+
+        private static Vector2 CenterOf(GameObject go)
+        {
+            RectTransform rt = go.transform as RectTransform;
+            return rt == null ? (Vector2)go.transform.position : (Vector2)rt.TransformPoint(rt.rect.center);
+        }
+
+        private static RaycastResult Hit(GameObject go, Vector2 position)
+        {
+            return new RaycastResult
+            {
+                gameObject = go,
+                screenPosition = position,
+                worldPosition = new Vector3(position.x, position.y, go.transform.position.z)
+            };
+        }
+
+        private static PointerEventData Press(GameObject go, Vector2 position)
+        {
+            EventSystem system = EnsureEventSystem();
+            PointerEventData data = new PointerEventData(system)
+            {
+                pointerId = 0,
+                button = PointerEventData.InputButton.Left,
+                position = position,
+                pressPosition = position,
+                eligibleForClick = true,
+                clickCount = 1
+            };
+            data.pointerCurrentRaycast = Hit(go, position);
+            data.pointerPressRaycast = data.pointerCurrentRaycast;
+            // A press outside the selected object's selection handler clears the selection.
+            if (ExecuteEvents.GetEventHandler<ISelectHandler>(go) != system.currentSelectedGameObject && !system.alreadySelecting)
+            {
+                system.SetSelectedGameObject(null, data);
+            }
+            // Touch input enters the object and each of its parents at the press.
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
+                data.hovered.Add(t.gameObject);
+            }
+            data.pointerEnter = go;
+            GameObject pressed = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
+            data.pointerPress = pressed != null ? pressed : ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+            data.rawPointerPress = go;
+            data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+            if (data.pointerDrag != null)
+            {
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDrag);
+            }
+            return data;
+        }
+
+        private static void Release(GameObject go, PointerEventData data)
+        {
+            ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+            GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+            if (data.pointerPress != null && data.pointerPress == clickHandler && data.eligibleForClick)
+            {
+                ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
+            }
+            data.eligibleForClick = false;
+            data.pointerPress = null;
+            data.rawPointerPress = null;
+            if (data.pointerDrag != null && data.dragging)
+            {
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
+            }
+            data.dragging = false;
+            data.pointerDrag = null;
+            // Lifting the finger exits everything that was entered.
+            foreach (GameObject entered in data.hovered)
+            {
+                ExecuteEvents.Execute(entered, data, ExecuteEvents.pointerExitHandler);
+            }
+            data.hovered.Clear();
+            data.pointerEnter = null;
+        }
+    }
+}
