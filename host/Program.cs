@@ -18,6 +18,12 @@ namespace FishRunHost
 
         public static int Main(string[] args)
         {
+            // The stand-in game server runs in this process unless one already holds its port.
+            var server = new GameServer.StandInServer();
+            if (!server.Start())
+            {
+                Console.WriteLine("[host] port " + server.Port + " is taken: using the game server already running there");
+            }
             HeadlessPlayer.CallRuntimeInitializeMethods(true, Game);
             HeadlessPlayer.BuildScene("Main", BuildSceneMain);
             HeadlessPlayer.CallRuntimeInitializeMethods(false, Game);
@@ -47,6 +53,7 @@ namespace FishRunHost
                 waitLeft -= FrameTime;
                 Thread.Sleep((int)(FrameTime * 1000));
             }
+            server.Stop();
             Console.WriteLine("[host] quit after " + Time.frameCount + " frames");
             return 0;
         }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using AsyncFramework;
 using Framework;
 using Framework.Message;
 using Framework.Queue;
@@ -12,7 +13,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Everything here runs on the main thread, from the Update of a hidden object that survives scene
 /// loads (MainDriver). Each frame: the messages queued before the frame began go to their handlers,
-/// then every process updates, then a requested scene change happens and the current scene updates.
+/// the finished background steps of async tasks go on, then every process updates, then a requested
+/// scene change happens and the current scene updates.
 /// </summary>
 public static class Main
 {
@@ -146,6 +148,7 @@ public static class Main
     internal static void Tick()
     {
         DispatchMessages();
+        ContinueAsyncTasks();
         UpdateProcesses();
         UpdateScene();
     }
@@ -167,6 +170,32 @@ public static class Main
                 break;
             }
             dispatcher.Dispatch(message);
+        }
+    }
+
+    /// <summary>
+    /// The main-thread side of AsyncManager: a task whose background step has finished continues
+    /// here (its AfterAsync step).
+    /// </summary>
+    private static void ContinueAsyncTasks()
+    {
+        IInternalMessage message;
+        while ((message = SystemMessageQueue.Instance.Poll()) != null)
+        {
+            AsyncTaskMessage taskMessage = message as AsyncTaskMessage;
+            if (message.GetMessageId() != AsyncTaskMessage.ASYNC_MESSAGE_ID || taskMessage == null)
+            {
+                continue;
+            }
+            if (taskMessage.State == AsyncState.DoAsync)
+            {
+                // A background step that asks for another background step would loop for ever.
+                Debug.LogError("asyncTask " + taskMessage.AsyncTask.GetType().FullName + " [DoAsyncTask] infinite loop.");
+                continue;
+            }
+            IAsyncTask task = taskMessage.AsyncTask;
+            AsyncState state = taskMessage.State;
+            Guard(() => AsyncManager.Instance.ExecuteAsyncTask(state, task));
         }
     }
 

@@ -51,7 +51,7 @@ public static class UIManager
     /// Finds "UIRoot" (created with a Canvas when the scene has none) and its layer objects, creating
     /// the missing layers in order.
     /// </summary>
-    public static void Init()
+    internal static void Init()
     {
         for (int i = 0; i < _layers.Length; i++)
         {

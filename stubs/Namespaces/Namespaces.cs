@@ -1,4 +1,5 @@
-// Empty declarations of third-party namespaces that the game's files import but never use (compiled into the game's assembly).
+// Empty declarations of the namespaces that the game's files import but never use, third-party and the game's own
+// alike (compiled into the game's assembly): declaring them is all those using lines need.
 namespace Crystal
 {
 }
@@ -16,5 +17,97 @@ namespace FlatBuffers.FishBattle
 }
 
 namespace Entitas.Unity
+{
+}
+
+namespace UnityEngine.Networking
+{
+}
+
+namespace FishRun.ECS.Status
+{
+}
+
+namespace FishRun.Components.Battle
+{
+}
+
+namespace FishRun.Protocol
+{
+}
+
+namespace ECMath
+{
+}
+
+namespace Designs
+{
+}
+
+namespace FishRes
+{
+}
+
+namespace Structs
+{
+}
+
+namespace Utility
+{
+}
+
+namespace Timer
+{
+}
+
+namespace Common
+{
+}
+
+namespace Framework.Logger
+{
+}
+
+namespace Framework.Audio
+{
+}
+
+namespace Framework.GUI
+{
+}
+
+namespace Framework.DataTable
+{
+}
+
+namespace FSDataCenter
+{
+}
+
+namespace KnowledgeGame
+{
+}
+
+namespace HotFix
+{
+}
+
+namespace AssetManager
+{
+}
+
+namespace OSS
+{
+}
+
+namespace Battle
+{
+}
+
+namespace Assets.Scripts.Conf
+{
+}
+
+namespace Assets.Scripts.Utils
 {
 }
