@@ -14,7 +14,10 @@ namespace FishRunHost
     {
         const float FrameTime = 1f / 30f;
 
-        static readonly Assembly Game = Assembly.Load("FishRun");
+        static readonly Assembly Game = typeof(FishRun.GameApp).Assembly;
+
+        /// <summary>The GameApp object of scene Main with its settings (globalData, playMode, isShowGateway).</summary>
+        public const string SettingsView = "GameApp";
 
         public static int Main(string[] args)
         {
@@ -144,36 +147,36 @@ namespace FishRunHost
         }
 
         /// <summary>
-        /// What scene Main holds. A game type that is not in the build yet is left out, as Unity
-        /// leaves out a script whose class it cannot find.
+        /// What scene Main holds: the camera, the EventSystem, the UI canvas with its layers, the
+        /// "GameContext" managers (DManager finds them by that name) and the GameApp object, which
+        /// comes from the settings view Resources/GameApp (its inspector values). Call it inside
+        /// HeadlessPlayer.BuildScene, so that Awake runs once every object exists.
         /// </summary>
-        static void BuildSceneMain()
+        public static void BuildSceneMain()
         {
             var camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
-            AddByName(camera, "UnityEngine.Camera");
+            camera.AddComponent<Camera>();
             var eventSystem = new GameObject("EventSystem");
             eventSystem.AddComponent<EventSystem>();
-            var uiRoot = new GameObject("UIRoot");
-            AddByName(uiRoot, "UnityEngine.Canvas");
+            var uiRoot = new GameObject("UIRoot", typeof(RectTransform));
+            uiRoot.AddComponent<Canvas>();
+            foreach (UILayer layer in Enum.GetValues(typeof(UILayer)))
+            {
+                new GameObject(layer.ToString(), typeof(RectTransform)).transform.SetParent(uiRoot.transform, false);
+            }
             var context = new GameObject("GameContext");
-            foreach (string name in new[] { "DataTableManager", "GameUtilManager", "CameraManager", "DBIManager" })
+            context.AddComponent<DataTableManager>();
+            context.AddComponent<GameUtilManager>();
+            context.AddComponent<CameraManager>();
+            context.AddComponent<DBIManager>();
+            GameObject settings = Resources.Load<GameObject>(SettingsView);
+            if (settings == null)
             {
-                AddByName(context, name);
+                throw new InvalidOperationException("no settings view Resources/" + SettingsView + " under " + Application.dataPath);
             }
-            var app = new GameObject("GameApp");
-            AddByName(app, "FishRun.GameApp");
-        }
-
-        static void AddByName(GameObject go, string typeName)
-        {
-            Type type = Game.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName);
-            if (type == null)
-            {
-                Console.WriteLine("[host] " + go.name + ": " + typeName + " is not in the build yet");
-                return;
-            }
-            go.AddComponent(type);
+            GameObject app = UnityEngine.Object.Instantiate(settings);
+            app.name = settings.name;
         }
     }
 }

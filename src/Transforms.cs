@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 public class Transforms
 {
@@ -17,7 +18,10 @@ public class Transforms
         }
         mat.Rotate(ang);
 
-        mat.TransformVector2Ds(ref v);
+        // C2DMatrix transforms lists only, so the point goes through a one-item list.
+        List<Vector2> points = new List<Vector2> { v };
+        mat.TransformVector2Ds(ref points);
+        v = points[0];
     }
 
     
@@ -47,7 +51,9 @@ public class Transforms
         matTransform._32(Ty);
 
         //now transform the vertices
-        matTransform.TransformVector2Ds(ref TransPoint);
+        List<Vector2> points = new List<Vector2> { TransPoint };
+        matTransform.TransformVector2Ds(ref points);
+        TransPoint = points[0];
 
         return TransPoint;
     }

@@ -54,8 +54,8 @@ namespace FishRun
         }
 
         /// <summary>
-        /// Registers the tables, loads them, then reads the version, server list, filter words and
-        /// name lists. The callback fires when the last table has been deserialized.
+        /// Registers the tables, starts loading them, then reads the version, server list and name
+        /// lists. The filter words are read, and the callback fires, when the last table is in.
         /// </summary>
         public void Initialize(Action done)
         {
@@ -80,10 +80,6 @@ namespace FishRun
 
             InitIpconfig();
 
-
-            // Reads the pool as it stands at this point. If the filter word table is not in the
-            // pool, TryGetConfig logs an error and the set stays empty.
-            InitShiledWord();
 
             InitRandomName();
 
@@ -216,6 +212,7 @@ namespace FishRun
                     // Add throws if the same table type is already in the pool.
                     m_configPool.Add(value, config);
                 }
+                InitShiledWord();
                 if (m_onFinishedLoadCallback != null)
                     m_onFinishedLoadCallback();
             });
@@ -269,6 +266,8 @@ namespace FishRun
             m_cur++;
             if (m_cur >= m_configInitList.Count)
             {
+                // The filter words come from a loaded table, so they are read once every table is in.
+                InitShiledWord();
                 if (m_onFinishedLoadCallback != null)
                     m_onFinishedLoadCallback();
             }

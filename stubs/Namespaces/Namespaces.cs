@@ -111,3 +111,19 @@ namespace Assets.Scripts.Conf
 namespace Assets.Scripts.Utils
 {
 }
+
+namespace Garmerio
+{
+}
+
+namespace WELRARIO.Network
+{
+}
+
+namespace WELRARIO.Res
+{
+}
+
+namespace WELRARIO.Log
+{
+}
