@@ -21,6 +21,9 @@ namespace FishRunHost
 
         public static int Main(string[] args)
         {
+            // The game's tables are written with '.' decimals, whatever this machine's language is.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             // The stand-in game server runs in this process unless one already holds its port.
             var server = new GameServer.StandInServer();
             if (!server.Start())

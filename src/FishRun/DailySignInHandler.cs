@@ -17,8 +17,8 @@ namespace FishRun
         }
         
         /// <summary>
-        /// Casts without checking type; only a MessageElement is read, and a success result
-        /// currently triggers no state change or notification.
+        /// Casts without checking type; only a MessageElement is read. A success records the
+        /// player's login days as the signed-in days and opens the sign-in window.
         /// </summary>
         void OnSignInResponse(IMessage obj)
         {
@@ -28,6 +28,9 @@ namespace FishRun
                 AutoGen.SCGetSignInList body = msgElement.GetMessageBody() as AutoGen.SCGetSignInList;
                 if (body.Result == 0)
                 {
+                    UserProxy userProxy = AppFacade.RetrieveProxy<UserProxy>();
+                    userProxy.SetSignInDays(userProxy.LoginDays);
+                    UIManager.Show<DailySignInUI, DailySignInMediator>(UILayer.WINDOW_LAYER);
                 }
             }
         }

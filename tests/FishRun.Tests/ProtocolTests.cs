@@ -29,11 +29,11 @@ namespace FishRun.Tests
             byte[] wire = writer.Encode(new MessageElement((int)ServerMessage.S_LOGIN, login))
                 .Concat(writer.Encode(new MessageElement((int)ServerMessage.S_PING, ping))).ToArray();
 
-            // The first read ends inside the first frame's id; the second brings its rest and the whole next frame.
+            // The first read ends inside the first frame's body; the second brings its rest and the whole next frame.
             var reader = new GamePack_Thrift();
-            reader.AddToBuffer(wire, 6);
+            reader.AddToBuffer(wire, 10);
             Assert.Null(reader.Decode());
-            byte[] rest = wire.Skip(6).ToArray();
+            byte[] rest = wire.Skip(10).ToArray();
             reader.AddToBuffer(rest, rest.Length);
             IMessage first = reader.Decode();
             IMessage second = reader.Decode();

@@ -55,9 +55,10 @@ namespace Framework.Network
             _sendList = new LinkedList<IMessage>();
             try
             {
-                _client.BeginConnect(address, _port, ConnectHandler, _client);
-                // Entering Connecting starts the worker thread's timeout clock.
+                // Entering Connecting starts the worker thread's timeout clock. It comes before
+                // BeginConnect, whose callback may set Connected at once.
                 SetState(ConnectionState.Connecting);
+                _client.BeginConnect(address, _port, ConnectHandler, _client);
             }
             catch (System.Exception e)
             {
@@ -69,19 +70,27 @@ namespace Framework.Network
         {
             TcpClient client = ar.AsyncState as TcpClient;
             if (client == null) return;
-            client.EndConnect(ar);
+            try
+            {
+                client.EndConnect(ar);
+            }
+            catch (System.Exception e)
+            {
+                // A refused or failed connect is an error like the others: it closes the link.
+                Error(e.Message);
+                return;
+            }
 
             if (client.Connected)
             {
                 try
                 {
-                    // State becomes Connected before the stream is taken. Update writes only while
-                    // Connected.
-                    SetState(ConnectionState.Connected);
-
+                    // The stream is taken before the state becomes Connected: Update writes as soon
+                    // as it is Connected.
                     _stream = client.GetStream();
                     if (_stream != null)
                     {
+                        SetState(ConnectionState.Connected);
                         _stream.BeginRead(_receiveBuf, 0, _receiveBuf.Length, new AsyncCallback(ReciveHandler), _stream);
                     }
                     else
