@@ -107,24 +107,31 @@ namespace FishRunHost
             return 0f;
         }
 
-        /// <summary>An active object by name or path, the UI first.</summary>
+        /// <summary>An active object by name or path, the UI first; "name#2" is the second active object of that name.</summary>
         static GameObject FindActive(string name)
         {
+            int skip = 0;
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out skip))
+            {
+                name = name.Substring(0, hash);
+                skip--;
+            }
             GameObject ui = GameObject.Find("UIRoot");
             if (ui != null)
             {
-                Transform found = FindBelow(ui.transform, name);
+                Transform found = FindBelow(ui.transform, name, ref skip);
                 if (found != null)
                 {
                     return found.gameObject;
                 }
             }
-            return GameObject.Find(name);
+            return skip <= 0 ? GameObject.Find(name) : null;
         }
 
-        static Transform FindBelow(Transform parent, string name)
+        static Transform FindBelow(Transform parent, string name, ref int skip)
         {
-            Transform byPath = parent.Find(name);
+            Transform byPath = name.Contains("/") ? parent.Find(name) : null;
             if (byPath != null && byPath.gameObject.activeInHierarchy)
             {
                 return byPath;
@@ -136,11 +143,11 @@ namespace FishRunHost
                 {
                     continue;
                 }
-                if (child.name == name)
+                if (child.name == name && skip-- == 0)
                 {
                     return child;
                 }
-                Transform below = FindBelow(child, name);
+                Transform below = FindBelow(child, name, ref skip);
                 if (below != null)
                 {
                     return below;
