@@ -190,8 +190,16 @@ namespace Framework.Network
 
         private void OnSend(byte[] data)
         {
-            // Blocking write, made on the worker thread while the send lock is held.
-            _stream.Write(data, 0, data.Length);
+            // Blocking write, made on the worker thread while the send lock is held. A link that
+            // was closed meanwhile is an error like the others, not the end of the worker thread.
+            try
+            {
+                _stream.Write(data, 0, data.Length);
+            }
+            catch (System.Exception e)
+            {
+                Error(e.Message);
+            }
         }
 
         protected override void HandleTimeout()
