@@ -103,7 +103,8 @@ namespace UnityEngine
     {
         private static string s_deviceId;
 
-        // SHA-1 of the machine id (or the host name) and the user name, as 40 hex digits.
+        // SHA-1 of the machine id (or the host name), the user name and persistentDataPath, as 40 hex
+        // digits: each data folder is an install of its own, as a second device would be.
         public static string deviceUniqueIdentifier
         {
             get
@@ -124,7 +125,7 @@ namespace UnityEngine
                     catch (UnauthorizedAccessException)
                     {
                     }
-                    byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(seed + "|" + Environment.UserName));
+                    byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(seed + "|" + Environment.UserName + "|" + Application.persistentDataPath));
                     s_deviceId = Convert.ToHexString(hash).ToLowerInvariant();
                 }
                 return s_deviceId;
