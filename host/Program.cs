@@ -73,6 +73,11 @@ namespace FishRunHost
             }
             string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             string command = parts[0];
+            if (command != "wait")
+            {
+                // A drag holds the finger down until the next command.
+                HeadlessInput.Lift();
+            }
             GameObject target = parts.Length > 1 ? FindActive(parts[1]) : null;
             bool done = true;
             switch (command)

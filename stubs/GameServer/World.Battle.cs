@@ -1,4 +1,4 @@
-// The stand-in game server: battles: start with a seed, resource loading, PVP frame relay every 80 ms, data sync checks and the end with scores.
+// The stand-in game server: battles: start with a seed, resource loading, PVP frame relay every 80 ms, data sync checks and the end with scores (reported, or at the battle's time).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -10,6 +10,13 @@ namespace GameServer
     {
         /// <summary>One lockstep turn of the client (4 steps of 0.02 s), the same period as its local server.</summary>
         private const int FramePeriodMs = 80;
+
+        /// <summary>
+        /// A PVP battle's length in frames: the client's battle time (GameGlobalConfig 823, 180 s). No
+        /// client sends CSEndBattle, so the server ends the battle by this clock, one frame before the
+        /// client's own time-out would.
+        /// </summary>
+        private const int BattleFrames = 180 * 1000 / FramePeriodMs - 1;
 
         private readonly Dictionary<int, Battle> _battles = new Dictionary<int, Battle>();
         private int _nextBattleId = 1;
@@ -140,7 +147,30 @@ namespace GameServer
                 {
                     player.Send(msg, false);
                 }
+                if (battle.FrameIndex >= BattleFrames)
+                {
+                    EndByTime(battle);
+                }
             }
+        }
+
+        /// <summary>The battle's time is up: every player gets the result, with no award, as no client reported its scores.</summary>
+        private void EndByTime(Battle battle)
+        {
+            var scores = new List<EndScoreData>();
+            foreach (User player in battle.Players)
+            {
+                scores.Add(new EndScoreData { Userid = player.Id, Score = 0 });
+                player.GameCount++;
+            }
+            Log.Line("battle " + battle.Id + " time is up");
+            var msg = new SCEndBattle { ScoreData = scores };
+            foreach (User player in battle.Players)
+            {
+                player.Send(msg);
+                player.Battle = null;
+            }
+            StopBattle(battle);
         }
 
         /// <summary>Compares the players' state reports per frame; a difference sends SCDataSyncError to all players once.</summary>

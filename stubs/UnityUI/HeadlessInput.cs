@@ -40,10 +40,12 @@ namespace UnityEngine.EventSystems
             return handled;
         }
 
-        // Press, begin drag, one drag step of delta, release and end drag. False if the object is
-        // missing or inactive, or nothing up from it handles a drag.
+        // Press, begin drag and one drag step of delta; the finger stays down until Lift (or the next
+        // Drag) releases it and ends the drag. False if the object is missing or inactive, or nothing
+        // up from it handles a drag.
         public static bool Drag(GameObject go, Vector2 delta)
         {
+            Lift();
             if (go == null || !go.activeInHierarchy)
             {
                 return false;
@@ -68,8 +70,23 @@ namespace UnityEngine.EventSystems
             data.pointerCurrentRaycast = Hit(go, data.position);
             ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
             data.delta = Vector2.zero;
-            Release(go, data);
+            s_heldObject = go;
+            s_held = data;
             return true;
+        }
+
+        private static GameObject s_heldObject;
+        private static PointerEventData s_held;
+
+        // Lifts the finger that the last Drag left down (end drag), if any.
+        public static void Lift()
+        {
+            if (s_held != null)
+            {
+                PointerEventData data = s_held;
+                s_held = null;
+                Release(s_heldObject, data);
+            }
         }
 
         // The InputField on the object takes the text (reporting onValueChanged if it differs) and then
