@@ -172,6 +172,8 @@ namespace FishRunHost
             var camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
+            // The screen fog that GameController switches with the quality setting.
+            camera.AddComponent<Fog>();
             var eventSystem = new GameObject("EventSystem");
             eventSystem.AddComponent<EventSystem>();
             var uiRoot = new GameObject("UIRoot", typeof(RectTransform));

@@ -228,6 +228,8 @@ namespace FishRun.Tests
                 HeadlessInput.Click(Ui("BtnConfirm"));
                 Until(() => Ui("HomeUI") != null);
                 Assert.Null(Ui("BattleUI"));
+                // The change of scene ran BattleScene's OnDestroy, which drops the battle's proxy.
+                Assert.Null(AppFacade.RetrieveProxy<BattleProxy>());
             }
         }
 
