@@ -4,13 +4,11 @@ using System;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using GameServer;
-using PureMVC.Patterns;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static FishRun.Tests.TestWorld;
 
 namespace FishRun.Tests
 {
@@ -165,10 +163,7 @@ namespace FishRun.Tests
 
         public void Dispose()
         {
-            Application.Quit();
-            _server?.Stop();
-            HeadlessPlayer.Reset();
-            Facade.Reset();
+            QuitGame(_server);
         }
 
         /// <summary>
@@ -177,12 +172,10 @@ namespace FishRun.Tests
         /// </summary>
         private void Boot(bool withServer, Action beforeConnect = null)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "FishRun.Tests", "account-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable(Application.PersistentPathVariable, folder);
+            UseNewDataFolder("account-");
             if (withServer)
             {
-                _server = new StandInServer(GameConsts.port);
-                Assert.True(_server.Start(), "port " + GameConsts.port + " is taken (a host running?)");
+                _server = StartServer();
             }
             Restart();
             beforeConnect?.Invoke();
@@ -192,12 +185,8 @@ namespace FishRun.Tests
         private static void Restart()
         {
             Application.Quit();
-            Main.Destroy();
-            HeadlessPlayer.Reset();
-            Facade.Reset();
-            HeadlessPlayer.CallRuntimeInitializeMethods(true, typeof(GameApp).Assembly);
-            HeadlessPlayer.BuildScene("Main", FishRunHost.Program.BuildSceneMain);
-            HeadlessPlayer.CallRuntimeInitializeMethods(false, typeof(GameApp).Assembly);
+            DestroyGame();
+            BuildMain();
         }
 
         private static void LogInAsGuest()
@@ -205,65 +194,6 @@ namespace FishRun.Tests
             Assert.True(Until(() => Find("TouristBtn") != null));
             Click("TouristBtn");
             Assert.True(Until(() => Main.currentScene is NewBieScene));
-        }
-
-        /// <summary>Plays frames (and lets the network threads run) until the condition holds or the time is up.</summary>
-        private static bool Until(Func<bool> condition, int seconds = 15)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!condition())
-            {
-                if (DateTime.UtcNow > end)
-                {
-                    return false;
-                }
-                HeadlessPlayer.Frame(TestWorld.FrameTime);
-                Thread.Sleep(5);
-            }
-            return true;
-        }
-
-        /// <summary>The active object of that name or path under UIRoot, as the host's commands find it.</summary>
-        private static GameObject Find(string nameOrPath)
-        {
-            return Below(GameObject.Find("UIRoot").transform, nameOrPath);
-        }
-
-        private static GameObject Below(Transform parent, string nameOrPath)
-        {
-            Transform byPath = parent.Find(nameOrPath);
-            if (byPath != null && byPath.gameObject.activeInHierarchy)
-            {
-                return byPath.gameObject;
-            }
-            for (int i = 0; i < parent.childCount; i++)
-            {
-                Transform child = parent.GetChild(i);
-                if (child.gameObject.activeInHierarchy)
-                {
-                    GameObject found = child.name == nameOrPath ? child.gameObject : Below(child, nameOrPath);
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-            }
-            return null;
-        }
-
-        private static void Click(string name)
-        {
-            Assert.True(HeadlessInput.Click(Find(name)), "no active " + name + " to click");
-        }
-
-        private static void Type(string name, string text)
-        {
-            Assert.True(HeadlessInput.Type(Find(name), text), "no active " + name + " to type in");
-        }
-
-        private static string TextOf(string name)
-        {
-            return Find(name).GetComponent<Text>().text;
         }
     }
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using System.Threading;
 using AutoGen;
 using Communication;
 using Framework.Message;
@@ -15,6 +14,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static FishRun.Tests.TestWorld;
 
 namespace FishRun.Tests
 {
@@ -51,7 +51,7 @@ namespace FishRun.Tests
                 Assert.True(Main.currentScene.isActived);
                 Assert.InRange(LockStepManager.Instance.LogicFrameIndex, 14, 16);
                 Assert.InRange(Steps - 4 * LockStepManager.Instance.LogicFrameIndex, -3, 0);
-                Assert.Equal("02:59", Text("CountDown"));
+                Assert.Equal("02:59", TextOf("CountDown"));
                 Assert.Equal("xiaonanhai", ((UView)Fish.view.value).name);
             }
         }
@@ -64,7 +64,7 @@ namespace FishRun.Tests
                 game.StartBattle(BattleType.Pve);
                 Vector3 start = Fish.position.value;
                 Vector3 dir = new Vector3(-start.x, 0, -start.z).normalized;
-                GameObject stick = Ui("Joystick");
+                GameObject stick = Find("Joystick");
                 var finger = new PointerEventData(EventSystem.current) { pressPosition = Vector2.zero, position = new Vector2(dir.x, dir.z) * 100 };
                 ExecuteEvents.Execute(stick, finger, ExecuteEvents.beginDragHandler);
                 ExecuteEvents.Execute(stick, finger, ExecuteEvents.dragHandler);
@@ -130,31 +130,31 @@ namespace FishRun.Tests
             {
                 game.StartBattle(BattleType.Pve);
                 Services.Instance.PropertyService.ManaChange(Fish, 25 - Fish.mana.value);
-                HeadlessInput.Click(Ui("SpeedBg"));
-                Assert.Equal("玩家能量不足", Text("Content"));
+                HeadlessInput.Click(Find("SpeedBg"));
+                Assert.Equal("玩家能量不足", TextOf("Content"));
                 Services.Instance.PropertyService.ManaChange(Fish, 100 - Fish.mana.value);
-                HeadlessInput.Click(Ui("SpeedBg"));
+                HeadlessInput.Click(Find("SpeedBg"));
                 Until(() => Fish.isAccelerate);
 
                 // The axe comes with round 1 (GameRoundSystem); one swing starts its cooldown.
                 Contexts.sharedInstance.status.ReplaceGameTimeUniqueRound(1);
-                Until(() => Ui("AxeBtn") != null);
+                Until(() => Find("AxeBtn") != null);
                 Services.Instance.PropertyService.ManaChange(Fish, 100 - Fish.mana.value);
-                HeadlessInput.Click(Ui("AxeBtn"));
+                HeadlessInput.Click(Find("AxeBtn"));
                 Until(() => Fish.buffContainer.value.ContainsKey(BuffType.AttackCD));
 
-                HeadlessInput.Click(Ui("ResumeBtn"));
-                Assert.NotNull(Ui("Continue"));
+                HeadlessInput.Click(Find("ResumeBtn"));
+                Assert.NotNull(Find("Continue"));
                 TestWorld.Frames(0.2f);
                 int steps = Steps;
                 TestWorld.Frames(1f);
                 Assert.Equal(steps, Steps);
-                HeadlessInput.Click(Ui("Continue"));
+                HeadlessInput.Click(Find("Continue"));
                 TestWorld.Frames(1f);
                 Assert.InRange(Steps - steps, 44, 52);
 
-                HeadlessInput.Click(Ui("ResumeBtn"));
-                HeadlessInput.Click(Ui("Quit"));
+                HeadlessInput.Click(Find("ResumeBtn"));
+                HeadlessInput.Click(Find("Quit"));
                 Assert.True(HeadlessPlayer.QuitRequested);
             }
         }
@@ -175,7 +175,7 @@ namespace FishRun.Tests
                 Assert.InRange(Fish.mana.value - mana, config.itemEnergy - config.energyReduce, config.itemEnergy);
                 TestWorld.Frames(0.1f);
                 Assert.InRange(player.Score - mana, config.itemEnergy - 2 * config.energyReduce, config.itemEnergy);
-                Until(() => Text("ManaText") == string.Format("{0} / {1}", player.Score, (int)config.maxEnergy));
+                Until(() => TextOf("ManaText") == string.Format("{0} / {1}", player.Score, (int)config.maxEnergy));
             }
         }
 
@@ -188,13 +188,13 @@ namespace FishRun.Tests
                 Services.Instance.BuffService.AddBuff(Fish, 0, BuffType.AOEAxe, 2f);
                 Assert.True(Fish.isAOEAxe);
                 TestWorld.Frames(0.2f);
-                Assert.NotNull(Ui("BuffUIItem"));
+                Assert.NotNull(Find("BuffUIItem"));
 
                 int steps = Steps;
                 Until(() => !Fish.isAOEAxe);
                 Assert.InRange((Steps - steps) * LockStepConst.fixedTime, 1.7f, 2f);
                 TestWorld.Frames(0.1f);
-                Assert.Null(Ui("BuffUIItem"));
+                Assert.Null(Find("BuffUIItem"));
             }
         }
 
@@ -211,23 +211,23 @@ namespace FishRun.Tests
                     Services.Instance.PropertyService.ManaChange(Fish, 200 - Fish.mana.value);
                     TestWorld.Frames(1f);
                 }
-                Assert.Null(Ui("AlertUI"));
-                Until(() => Ui("AlertUI") != null);
-                Assert.Equal("00:00", Text("CountDown"));
+                Assert.Null(Find("AlertUI"));
+                Until(() => Find("AlertUI") != null);
+                Assert.Equal("00:00", TextOf("CountDown"));
 
                 // The score: the PVE score (a point a second) plus the mana left (about 200, as fed).
-                string tip = Text("TxtTip");
+                string tip = TextOf("TxtTip");
                 Assert.StartsWith("游戏结束! 本局积分: ", tip);
                 int pve = AppFacade.RetrieveProxy<BattleProxy>().GetPVEScore();
                 Assert.InRange(int.Parse(tip.Substring(tip.LastIndexOf(' ') + 1)) - pve, 190, 200);
-                Assert.Equal("重新开始", Text("ConfirmText"));
+                Assert.Equal("重新开始", TextOf("ConfirmText"));
                 int steps = Steps;
                 TestWorld.Frames(1f);
                 Assert.Equal(steps, Steps);
 
-                HeadlessInput.Click(Ui("BtnConfirm"));
-                Until(() => Ui("HomeUI") != null);
-                Assert.Null(Ui("BattleUI"));
+                HeadlessInput.Click(Find("BtnConfirm"));
+                Until(() => Find("HomeUI") != null);
+                Assert.Null(Find("BattleUI"));
                 // The change of scene ran BattleScene's OnDestroy, which drops the battle's proxy.
                 Assert.Null(AppFacade.RetrieveProxy<BattleProxy>());
             }
@@ -242,16 +242,16 @@ namespace FishRun.Tests
                 UserProxy user = AppFacade.RetrieveProxy<UserProxy>();
                 int paragraphScore = user.PlayerParagraphScore;
                 Game.Deliver(new SCEndBattle { ScoreData = new List<EndScoreData> { new EndScoreData { Userid = user.UserId, Score = 15 } } });
-                Until(() => Ui("GameEndRankItem") != null);
-                Assert.Equal(user.PlayerName, Ui("GameEndRankItem").transform.Find("Name").GetComponent<Text>().text);
+                Until(() => Find("GameEndRankItem") != null);
+                Assert.Equal(user.PlayerName, Find("GameEndRankItem").transform.Find("Name").GetComponent<Text>().text);
 
-                HeadlessInput.Click(Ui("GameEndRankUI").transform.Find("ContinueBtn").gameObject);
-                Until(() => Ui("LocalParagraphUI") != null && Ui("LocalParagraphUI").transform.Find("ContinueBtn").gameObject.activeSelf);
+                HeadlessInput.Click(Find("GameEndRankUI").transform.Find("ContinueBtn").gameObject);
+                Until(() => Find("LocalParagraphUI") != null && Find("LocalParagraphUI").transform.Find("ContinueBtn").gameObject.activeSelf);
                 Assert.Equal(paragraphScore + 15, user.PlayerParagraphScore);
 
                 // Not in a room: the server's room data is empty, so back home.
-                HeadlessInput.Click(Ui("LocalParagraphUI").transform.Find("ContinueBtn").gameObject);
-                Until(() => Ui("HomeUI") != null);
+                HeadlessInput.Click(Find("LocalParagraphUI").transform.Find("ContinueBtn").gameObject);
+                Until(() => Find("HomeUI") != null);
             }
         }
 
@@ -262,21 +262,17 @@ namespace FishRun.Tests
         /// </summary>
         private sealed class Game : IDisposable
         {
-            private readonly GameServer.StandInServer _server = new GameServer.StandInServer(GameConsts.port);
+            private readonly GameServer.StandInServer _server;
 
             public Game()
             {
-                Main.Destroy();
-                HeadlessPlayer.Reset();
-                Facade.Reset();
+                DestroyGame();
                 PlayerPrefs.DeleteAll();
                 // As in a fresh process: not in the guided tutorial (an earlier test may have started it).
                 Singleton<NewBieController>.Instance.InitNewBieTask(false);
-                Assert.True(_server.Start(), "port " + GameConsts.port + " is taken (a host running?)");
-                HeadlessPlayer.CallRuntimeInitializeMethods(true, typeof(GameApp).Assembly);
-                HeadlessPlayer.BuildScene("Main", FishRunHost.Program.BuildSceneMain);
-                HeadlessPlayer.CallRuntimeInitializeMethods(false, typeof(GameApp).Assembly);
-                Until(() => Ui("SelectLoginUI") != null);
+                _server = StartServer();
+                BuildMain();
+                Until(() => Find("SelectLoginUI") != null);
                 NetworkManager.Instance.SendMsgToServer(new CSTourist { DeviceId = "battle-tests" });
                 Until(() => AppFacade.RetrieveProxy<UserProxy>().Data != null);
             }
@@ -293,7 +289,7 @@ namespace FishRun.Tests
                 room.PlayerList.Add(new RoomPlayerData { UserId = user.UserId, IsMaster = true, PlayerData = user.PlayerData });
                 Deliver(new SCQuickMatch { Result = 0, BattleType = type, RoomData = room });
                 Deliver(new SCStartBattle { Seed = Seed });
-                Until(() => Ui("BattleUI") != null);
+                Until(() => Find("BattleUI") != null);
             }
 
             public void StartBattle(BattleType type)
@@ -321,44 +317,10 @@ namespace FishRun.Tests
             }
         }
 
-        private static GameObject Ui(string name)
-        {
-            Transform t = FindActive(GameObject.Find("UIRoot").transform, name);
-            return t == null ? null : t.gameObject;
-        }
-
-        private static Transform FindActive(Transform parent, string name)
-        {
-            foreach (Transform child in parent)
-            {
-                if (!child.gameObject.activeInHierarchy)
-                {
-                    continue;
-                }
-                Transform found = child.name == name ? child : FindActive(child, name);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
-        }
-
-        private static string Text(string name)
-        {
-            return Ui(name).GetComponent<Text>().text;
-        }
-
-        /// <summary>Frames until done; the stand-in server answers on its own threads, so real time may pass too.</summary>
+        /// <summary>Frames until done, or fails after 20 s; the stand-in server answers on its own threads, so real time may pass too.</summary>
         private static void Until(Func<bool> done)
         {
-            DateTime end = DateTime.UtcNow.AddSeconds(20);
-            while (!done())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                HeadlessPlayer.Frame(TestWorld.FrameTime);
-                Thread.Sleep(1);
-            }
+            Assert.True(TestWorld.Until(done, 20, 1), "timed out");
         }
     }
 }

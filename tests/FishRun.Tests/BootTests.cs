@@ -1,10 +1,7 @@
 // Boots the game as the host does (scene Main from the host, the stand-in server, the player loop) up to the first login screen.
-using System;
-using System.IO;
-using System.Threading;
-using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
+using static FishRun.Tests.TestWorld;
 
 namespace FishRun.Tests
 {
@@ -15,29 +12,15 @@ namespace FishRun.Tests
         public void FreshStartShowsTheLoginChoiceOnceConnected()
         {
             // A new user: no saved token. The game connects to port 8844 (ConnectCommand), so no host may run meanwhile.
-            Main.Destroy();
-            HeadlessPlayer.Reset();
-            Facade.Reset();
-            string folder = Path.Combine(Path.GetTempPath(), "FishRun.Tests", "boot-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable(Application.PersistentPathVariable, folder);
-            var server = new GameServer.StandInServer(GameConsts.port);
-            Assert.True(server.Start(), "port " + GameConsts.port + " is taken (a host running?)");
+            DestroyGame();
+            UseNewDataFolder("boot-");
+            GameServer.StandInServer server = StartServer();
             try
             {
-                HeadlessPlayer.CallRuntimeInitializeMethods(true, typeof(GameApp).Assembly);
-                HeadlessPlayer.BuildScene("Main", FishRunHost.Program.BuildSceneMain);
-                HeadlessPlayer.CallRuntimeInitializeMethods(false, typeof(GameApp).Assembly);
+                BuildMain();
 
-                GameObject login = null;
-                DateTime end = DateTime.UtcNow.AddSeconds(15);
-                while (login == null && DateTime.UtcNow < end)
-                {
-                    HeadlessPlayer.Frame(1f / 30f);
-                    Thread.Sleep(5);
-                    Transform found = GameObject.Find("UIRoot").transform.Find("BASE_LAYER/SelectLoginUI");
-                    login = found != null && found.gameObject.activeInHierarchy ? found.gameObject : null;
-                }
-
+                Until(() => Find("BASE_LAYER/SelectLoginUI") != null);
+                GameObject login = Find("BASE_LAYER/SelectLoginUI");
                 Assert.NotNull(login);
                 Assert.NotNull(login.GetComponent<SelectLoginUI>());
                 Assert.True(AppFacade.HasMediator(SelectLoginMediator.NAME));
@@ -45,10 +28,7 @@ namespace FishRun.Tests
             }
             finally
             {
-                Application.Quit();
-                server.Stop();
-                HeadlessPlayer.Reset();
-                Facade.Reset();
+                QuitGame(server);
             }
         }
     }

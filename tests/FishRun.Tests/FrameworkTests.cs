@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static FishRun.Tests.TestWorld;
 
 namespace FishRun.Tests
 {
@@ -15,11 +16,6 @@ namespace FishRun.Tests
     [Collection("Game")]
     public class FrameworkTests
     {
-        static Transform UI(string path)
-        {
-            return GameObject.Find("UIRoot").transform.Find(path);
-        }
-
         [Fact]
         public void ChangeSceneCompletesTheNewSceneAndActivatesItOnlyWhenItIsReady()
         {

@@ -2,15 +2,14 @@
 // daily competition, settings, daily sign-in and the quality picker.
 using System;
 using System.IO;
-using System.Threading;
 using FishRun;
 using Framework.Queue;
 using GameServer;
-using PureMVC.Patterns;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static FishRun.Tests.TestWorld;
 
 namespace FishRun.Tests
 {
@@ -205,19 +204,14 @@ namespace FishRun.Tests
 
         public void Dispose()
         {
-            Application.Quit();
-            _server?.Stop();
-            HeadlessPlayer.Reset();
-            Facade.Reset();
+            QuitGame(_server);
         }
 
         /// <summary>A fresh PlayerPrefs folder, the server, and the game started as the host starts it.</summary>
         private void Boot()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "FishRun.Tests", "home-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable(Application.PersistentPathVariable, folder);
-            _server = new StandInServer(GameConsts.port);
-            Assert.True(_server.Start(), "port " + GameConsts.port + " is taken (a host running?)");
+            UseNewDataFolder("home-");
+            _server = StartServer();
             Restart();
             Assert.True(Until(() => Find("TouristBtn") != null));
         }
@@ -226,89 +220,18 @@ namespace FishRun.Tests
         private static void Restart()
         {
             Application.Quit();
-            Main.Destroy();
-            HeadlessPlayer.Reset();
-            Facade.Reset();
+            DestroyGame();
             MessageQueue.Instance.Clear();
-            HeadlessPlayer.CallRuntimeInitializeMethods(true, typeof(GameApp).Assembly);
-            HeadlessPlayer.BuildScene("Main", FishRunHost.Program.BuildSceneMain);
-            HeadlessPlayer.CallRuntimeInitializeMethods(false, typeof(GameApp).Assembly);
+            BuildMain();
         }
 
         /// <summary>A new guest through the pictures up to home; returns the player's name.</summary>
         private string StartAtHome()
         {
             Boot();
-            Click("TouristBtn");
-            Assert.True(Until(() =>
-            {
-                if (Find("NovicePic") != null)
-                {
-                    Click("NovicePic");
-                }
-                return Find("HomeUI") != null;
-            }, 30));
+            GuestThroughThePicturesToHome();
             TestWorld.Frames(0.1f);
             return AppFacade.RetrieveProxy<UserProxy>().UserName;
-        }
-
-        /// <summary>Plays frames (and lets the network threads run) until the condition holds or the time is up.</summary>
-        private static bool Until(Func<bool> condition, int seconds = 15)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!condition())
-            {
-                if (DateTime.UtcNow > end)
-                {
-                    return false;
-                }
-                HeadlessPlayer.Frame(TestWorld.FrameTime);
-                Thread.Sleep(5);
-            }
-            return true;
-        }
-
-        /// <summary>The active object of that name or path under UIRoot, as the host's commands find it.</summary>
-        private static GameObject Find(string nameOrPath)
-        {
-            return Below(GameObject.Find("UIRoot").transform, nameOrPath);
-        }
-
-        private static GameObject Below(Transform parent, string nameOrPath)
-        {
-            Transform byPath = parent.Find(nameOrPath);
-            if (byPath != null && byPath.gameObject.activeInHierarchy)
-            {
-                return byPath.gameObject;
-            }
-            for (int i = 0; i < parent.childCount; i++)
-            {
-                Transform child = parent.GetChild(i);
-                if (child.gameObject.activeInHierarchy)
-                {
-                    GameObject found = child.name == nameOrPath ? child.gameObject : Below(child, nameOrPath);
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-            }
-            return null;
-        }
-
-        private static void Click(string name)
-        {
-            Assert.True(HeadlessInput.Click(Find(name)), "no active " + name + " to click");
-        }
-
-        private static void Type(string name, string text)
-        {
-            Assert.True(HeadlessInput.Type(Find(name), text), "no active " + name + " to type in");
-        }
-
-        private static string TextOf(string name)
-        {
-            return Find(name).GetComponent<Text>().text;
         }
     }
 }

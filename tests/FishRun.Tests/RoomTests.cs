@@ -16,9 +16,9 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Thrift.Protocol;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static FishRun.Tests.TestWorld;
 
 namespace FishRun.Tests
 {
@@ -162,10 +162,7 @@ namespace FishRun.Tests
         public void Dispose()
         {
             _other?.Dispose();
-            Application.Quit();
-            _server?.Stop();
-            HeadlessPlayer.Reset();
-            Facade.Reset();
+            QuitGame(_server);
         }
 
         /// <summary>Creates a room from home and has the other player join it; returns the room id.</summary>
@@ -184,89 +181,16 @@ namespace FishRun.Tests
         /// <summary>A fresh start as a new user, up to the home screen; returns the player's name.</summary>
         private string StartAtHome()
         {
-            Main.Destroy();
-            HeadlessPlayer.Reset();
-            Facade.Reset();
+            DestroyGame();
             // The link closed by the previous game's quit has queued its close after Main's last clear.
             MessageQueue.Instance.Clear();
-            string folder = Path.Combine(Path.GetTempPath(), "FishRun.Tests", "room-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable(Application.PersistentPathVariable, folder);
-            _server = new StandInServer(GameConsts.port);
-            Assert.True(_server.Start(), "port " + GameConsts.port + " is taken (a host running?)");
-            HeadlessPlayer.CallRuntimeInitializeMethods(true, typeof(GameApp).Assembly);
-            HeadlessPlayer.BuildScene("Main", FishRunHost.Program.BuildSceneMain);
-            HeadlessPlayer.CallRuntimeInitializeMethods(false, typeof(GameApp).Assembly);
+            UseNewDataFolder("room-");
+            _server = StartServer();
+            BuildMain();
 
             Assert.True(Until(() => Find("TouristBtn") != null));
-            Click("TouristBtn");
-            Assert.True(Until(() =>
-            {
-                if (Find("NovicePic") != null)
-                {
-                    Click("NovicePic");
-                }
-                return Find("HomeUI") != null;
-            }, 30));
+            GuestThroughThePicturesToHome();
             return AppFacade.RetrieveProxy<UserProxy>().UserName;
-        }
-
-        /// <summary>Plays frames (and lets the network threads run) until the condition holds or the time is up.</summary>
-        private static bool Until(Func<bool> condition, int seconds = 15)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!condition())
-            {
-                if (DateTime.UtcNow > end)
-                {
-                    return false;
-                }
-                HeadlessPlayer.Frame(TestWorld.FrameTime);
-                Thread.Sleep(5);
-            }
-            return true;
-        }
-
-        /// <summary>The active object of that name or path under UIRoot, as the host's commands find it.</summary>
-        private static GameObject Find(string nameOrPath)
-        {
-            return Below(GameObject.Find("UIRoot").transform, nameOrPath);
-        }
-
-        private static GameObject Below(Transform parent, string nameOrPath)
-        {
-            Transform byPath = parent.Find(nameOrPath);
-            if (byPath != null && byPath.gameObject.activeInHierarchy)
-            {
-                return byPath.gameObject;
-            }
-            for (int i = 0; i < parent.childCount; i++)
-            {
-                Transform child = parent.GetChild(i);
-                if (child.gameObject.activeInHierarchy)
-                {
-                    GameObject found = child.name == nameOrPath ? child.gameObject : Below(child, nameOrPath);
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-            }
-            return null;
-        }
-
-        private static void Click(string name)
-        {
-            Assert.True(HeadlessInput.Click(Find(name)), "no active " + name + " to click");
-        }
-
-        private static void Type(string name, string text)
-        {
-            Assert.True(HeadlessInput.Type(Find(name), text), "no active " + name + " to type in");
-        }
-
-        private static string TextOf(string name)
-        {
-            return Find(name).GetComponent<Text>().text;
         }
 
         /// <summary>The names on the room screen's visible player items.</summary>

@@ -3,22 +3,17 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
-using PureMVC.Patterns;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static FishRun.Tests.TestWorld;
 
 namespace FishRun.Tests
 {
     [Collection("Game")]
     public class SharedUITests
     {
-        static Transform UI(string path)
-        {
-            return GameObject.Find("UIRoot").transform.Find(path);
-        }
-
         [Fact]
         public void LogoutsTwoButtonAlertCancelsWithoutLoggingOut()
         {
@@ -64,8 +59,7 @@ namespace FishRun.Tests
         [Fact]
         public void StartGameReachesTheAnalyticsLogWithTheInstallsKeptId()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "FishRun.Tests", "bi-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable(Application.PersistentPathVariable, folder);
+            UseNewDataFolder("bi-");
             var log = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(log);
@@ -74,18 +68,14 @@ namespace FishRun.Tests
                 // Scene Main twice on one install: GameApp sends StartGame while it starts, before any connection.
                 for (int run = 0; run < 2; run++)
                 {
-                    Main.Destroy();
-                    HeadlessPlayer.Reset();
-                    Facade.Reset();
+                    DestroyGame();
                     HeadlessPlayer.BuildScene("Main", FishRunHost.Program.BuildSceneMain);
                 }
             }
             finally
             {
                 Console.SetOut(console);
-                Application.Quit();
-                HeadlessPlayer.Reset();
-                Facade.Reset();
+                QuitGame(null);
             }
             string guid = PlayerPrefs.GetString(GameDefine.BI.UserGUID);
             MatchCollection events = Regex.Matches(log.ToString(), @"\[TalkingData\] OnEvent id=StartGame UserID=\S+\|(\w+)\|\S+");
