@@ -8,23 +8,14 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
+        LinuxPlayer = 13
     }
 
     public enum ThreadPriority
     {
         Low = 0,
-        BelowNormal = 1,
-        Normal = 2,
-        High = 4
+        Normal = 2
     }
 
     public static class Application
@@ -68,9 +59,6 @@ namespace UnityEngine
         }
 
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static string version => "1.0";
 
         public static int targetFrameRate { get; set; } = -1;
 
@@ -88,15 +76,9 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; private set; } = 1280;
-        public static int height { get; private set; } = 720;
+        public static int width { get; } = 1280;
+        public static int height { get; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
     }
 
     public static class SystemInfo
@@ -159,31 +141,6 @@ namespace UnityEngine
             s_names[25] = "Cheese";
         }
 
-        private int _mask;
-
-        public int value
-        {
-            get => _mask;
-            set => _mask = value;
-        }
-
-        public static implicit operator int(LayerMask mask) => mask._mask;
-        public static implicit operator LayerMask(int intVal) => new LayerMask { _mask = intVal };
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_names[layer] ?? "" : "";
         public static int NameToLayer(string layerName) => Array.IndexOf(s_names, layerName);
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer >= 0)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
-        }
     }
 }

@@ -1,7 +1,6 @@
-// Stand-in for the Unity engine (headless): asset types (textures, sprites, materials, shaders, audio, text, fonts).
+// Stand-in for the Unity engine (headless): asset types (textures, sprites, materials, shaders, audio, text).
 // No pixels or sound: they carry their names and the values the scripts set.
 using System;
-using System.Collections.Generic;
 using System.Text;
 
 namespace UnityEngine
@@ -31,11 +30,6 @@ namespace UnityEngine
         }
 
         public int depth { get; set; }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) => new RenderTexture(width, height, depthBuffer);
-
-        public static void ReleaseTemporary(RenderTexture temp)
-        {
-        }
     }
 
     public class Sprite : Object
@@ -68,15 +62,12 @@ namespace UnityEngine
         {
         }
 
-        public bool isSupported => true;
         public static Shader Find(string name) => new Shader { name = name };
     }
 
-    // Keeps every value set on it, so a script reads back what it wrote.
+    // Takes the values the scripts set and keeps none: nothing reads them back.
     public class Material : Object
     {
-        private Dictionary<string, object> _values = new Dictionary<string, object>();
-
         public Material(Shader shader)
         {
             this.shader = shader;
@@ -87,44 +78,20 @@ namespace UnityEngine
         {
             shader = source.shader;
             name = source.name;
-            _values = new Dictionary<string, object>(source._values);
         }
 
         public Shader shader { get; set; }
 
         public Color color
         {
-            get => GetColor("_Color");
-            set => SetColor("_Color", value);
+            set { }
         }
 
-        public Texture mainTexture
-        {
-            get => GetTexture("_MainTex");
-            set => SetTexture("_MainTex", value);
-        }
-
-        private T Get<T>(string name, T defaultValue) => name != null && _values.TryGetValue(name, out object v) && v is T t ? t : defaultValue;
-        public bool HasProperty(string name) => name != null && _values.ContainsKey(name);
-        public void SetColor(string name, Color value) => _values[name] = value;
-        public Color GetColor(string name) => Get(name, Color.white);
-        public void SetFloat(string name, float value) => _values[name] = value;
-        public float GetFloat(string name) => Get(name, 0f);
-        public void SetInt(string name, int value) => _values[name] = (float)value;
-        public int GetInt(string name) => (int)Get(name, 0f);
-        public void SetVector(string name, Vector4 value) => _values[name] = value;
-        public Vector4 GetVector(string name) => Get(name, Vector4.zero);
-        public void SetMatrix(string name, Matrix4x4 value) => _values[name] = value;
-        public Matrix4x4 GetMatrix(string name) => Get(name, Matrix4x4.identity);
-        public void SetTexture(string name, Texture value) => _values[name] = value;
-        public Texture GetTexture(string name) => Get<Texture>(name, null);
-
-        internal override Object CloneAsset()
-        {
-            Material copy = (Material)base.CloneAsset();
-            copy._values = new Dictionary<string, object>(_values);
-            return copy;
-        }
+        public void SetFloat(string name, float value) { }
+        public void SetInt(string name, int value) { }
+        public void SetVector(string name, Vector4 value) { }
+        public void SetMatrix(string name, Matrix4x4 value) { }
+        public void SetTexture(string name, Texture value) { }
     }
 
     public class AudioClip : Object
@@ -133,20 +100,7 @@ namespace UnityEngine
         {
         }
 
-        public float length { get; private set; }
         internal static AudioClip Placeholder(string name) => new AudioClip { name = name };
-    }
-
-    public class Font : Object
-    {
-        public Font()
-        {
-        }
-
-        public Font(string name)
-        {
-            this.name = name;
-        }
     }
 
     public class TextAsset : Object
@@ -166,8 +120,6 @@ namespace UnityEngine
         {
             _bytes = bytes;
         }
-
-        public byte[] bytes => (byte[])_bytes.Clone();
 
         // The bytes as UTF-8, without a byte-order mark.
         public string text => DecodeUtf8(_bytes);

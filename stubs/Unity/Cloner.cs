@@ -16,7 +16,7 @@ namespace UnityEngine
 
         private static readonly Dictionary<Type, List<FieldInfo>> s_fields = new Dictionary<Type, List<FieldInfo>>();
 
-        public static Object Instantiate(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+        public static Object Instantiate(Object original, Transform parent, bool worldSpace)
         {
             if (original == null)
             {
@@ -44,12 +44,7 @@ namespace UnityEngine
                 ct._parent = parent;
                 parent._children.Add(ct);
             }
-            if (position.HasValue)
-            {
-                ct.position = position.Value;
-                ct.rotation = rotation ?? Quaternion.identity;
-            }
-            else if (parent != null && worldSpace)
+            if (parent != null && worldSpace)
             {
                 ct.position = st.position;
                 ct.rotation = st.rotation;

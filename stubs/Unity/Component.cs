@@ -16,12 +16,6 @@ namespace UnityEngine
         public GameObject gameObject => _gameObject;
         public Transform transform => _gameObject?.transform;
 
-        public string tag
-        {
-            get => _gameObject.tag;
-            set => _gameObject.tag = value;
-        }
-
         internal override string GetObjectName() => _gameObject == null ? base.GetObjectName() : _gameObject.name;
 
         internal override void SetObjectName(string value)
@@ -37,12 +31,9 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string tag) => _gameObject.CompareTag(tag);
-        public Component GetComponent(Type type) => _gameObject.GetComponent(type);
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
-        public Component[] GetComponents(Type type) => _gameObject.GetComponents(type);
         public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => _gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => _gameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => _gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
@@ -81,8 +72,6 @@ namespace UnityEngine
         internal bool _enableSent;
         internal bool _registered;
 
-        public static void print(object message) => Debug.Log(message);
-
         // Runs the routine to its first yield now; fails (null) on an inactive object, like Unity.
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -95,9 +84,6 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) => CoroutineRunner.Stop(this, routine);
         public void StopAllCoroutines() => CoroutineRunner.StopAll(this);
-        public void Invoke(string methodName, float time) => CoroutineRunner.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => CoroutineRunner.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => CoroutineRunner.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => CoroutineRunner.CancelInvoke(this, methodName);
     }
 }

@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         private static readonly object s_lock = new object();
 
-        public static bool isDebugBuild => true;
-
         private static void Write(string prefix, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -28,29 +26,5 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) => Write("Error: ", string.Format(format, args));
         public static void LogException(Exception exception) => Write("Exception: ", exception);
         public static void LogException(Exception exception, Object context) => Write("Exception: ", exception);
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-            {
-                Write("", "Assertion failed");
-            }
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-            {
-                Write("Assertion failed: ", message);
-            }
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
     }
 }

@@ -97,14 +97,7 @@ namespace UnityEngine
             return c == null ? default(T) : (T)(object)c;
         }
 
-        public Component[] GetComponents(Type type) => Collect(type, false, false, false).ToArray();
         public T[] GetComponents<T>() => Cast<T>(Collect(typeof(T), false, false, false));
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            List<Component> list = Collect(type, true, includeInactive, true);
-            return list.Count > 0 ? list[0] : null;
-        }
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => Cast<T>(Collect(typeof(T), true, includeInactive, true)).FirstOrDefault();
@@ -183,18 +176,6 @@ namespace UnityEngine
                     match = t != null && t.name == parts[i];
                 }
                 if (match && (!fromRoot || t._parent == null))
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in PlayerLoopCore.SceneObjects())
-            {
-                if (go._tag == tag && go.activeInHierarchy)
                 {
                     return go;
                 }

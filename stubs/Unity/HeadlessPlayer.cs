@@ -10,12 +10,9 @@ namespace UnityEngine
         // True once Application.Quit has run: OnApplicationQuit was sent and the scene was torn down.
         public static bool QuitRequested => PlayerLoopCore.QuitRequested;
 
-        // Calls every static method marked [RuntimeInitializeOnLoadMethod] in the assemblies, in Unity's load-type order
-        // (SubsystemRegistration, AfterAssembliesLoaded, BeforeSplashScreen, BeforeSceneLoad, then AfterSceneLoad).
-        public static void CallRuntimeInitializeMethods(params Assembly[] assemblies) => CallMethods(0, 4, assemblies);
-
-        // Only the methods that run before the scene loads (beforeSceneLoad = true: BeforeSceneLoad and earlier types)
-        // or only those that run after it (false: AfterSceneLoad, the attribute's default).
+        // Calls the static methods marked [RuntimeInitializeOnLoadMethod] in the assemblies, in Unity's load-type order:
+        // those that run before the scene loads (beforeSceneLoad = true: BeforeSceneLoad and earlier types) or those
+        // that run after it (false: AfterSceneLoad, the attribute's default).
         public static void CallRuntimeInitializeMethods(bool beforeSceneLoad, params Assembly[] assemblies)
         {
             if (beforeSceneLoad)
@@ -92,17 +89,8 @@ namespace UnityEngine
         public static void BuildScene(string sceneName, Action build)
         {
             PlayerLoopCore.DestroyRoots(true);
-            SceneManagement.SceneManager.SetActive(sceneName, 0);
+            SceneManagement.SceneManager.SetActive(sceneName);
             PlayerLoopCore.BuildScene(build);
-        }
-
-        // Names the active scene without destroying anything.
-        public static void SetActiveScene(string name, int buildIndex = 0) => SceneManagement.SceneManager.SetActive(name, buildIndex);
-
-        // Sends OnApplicationPause(paused) to every live MonoBehaviour.
-        public static void SendApplicationPause(bool paused)
-        {
-            PlayerLoopCore.SendToAll(t => t.OnApplicationPause, new object[] { paused });
         }
 
         // Destroys every object (OnDisable/OnDestroy), drops coroutines, timers, the Resources cache and the loaded PlayerPrefs
@@ -112,7 +100,7 @@ namespace UnityEngine
             PlayerLoopCore.Reset();
             Resources.ClearCache();
             PlayerPrefs.Unload();
-            SceneManagement.SceneManager.SetActive("", -1);
+            SceneManagement.SceneManager.SetActive("");
         }
     }
 }

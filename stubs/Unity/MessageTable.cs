@@ -21,8 +21,6 @@ namespace UnityEngine
         public MethodInfo OnDisable;
         public MethodInfo OnDestroy;
         public MethodInfo OnApplicationQuit;
-        public MethodInfo OnApplicationPause;
-        public MethodInfo OnApplicationFocus;
 
         public static MessageTable For(Type type)
         {
@@ -40,9 +38,7 @@ namespace UnityEngine
                         OnEnable = Find(type, "OnEnable", 0),
                         OnDisable = Find(type, "OnDisable", 0),
                         OnDestroy = Find(type, "OnDestroy", 0),
-                        OnApplicationQuit = Find(type, "OnApplicationQuit", 0),
-                        OnApplicationPause = Find(type, "OnApplicationPause", 1),
-                        OnApplicationFocus = Find(type, "OnApplicationFocus", 1)
+                        OnApplicationQuit = Find(type, "OnApplicationQuit", 0)
                     };
                     s_tables[type] = t;
                 }

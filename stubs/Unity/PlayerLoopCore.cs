@@ -68,7 +68,7 @@ namespace UnityEngine
         }
 
         // AddComponent: required components first, then the new one, whose Awake/OnEnable run at once if its object
-        // is active. raw (clones, views) skips RequireComponent, DisallowMultipleComponent and the messages.
+        // is active. raw (clones, views) skips RequireComponent and the messages.
         public static Component AddComponentInternal(GameObject go, Type type, bool runMessages, bool raw = false)
         {
             if (type == null)
@@ -92,18 +92,10 @@ namespace UnityEngine
             {
                 foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
                 {
-                    foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (req.m_Type0 != null && go.GetComponent(req.m_Type0) == null)
                     {
-                        if (t != null && go.GetComponent(t) == null)
-                        {
-                            AddComponentInternal(go, t, runMessages);
-                        }
+                        AddComponentInternal(go, req.m_Type0, runMessages);
                     }
-                }
-                if (type.IsDefined(typeof(DisallowMultipleComponent), true) && go.GetComponent(type) != null)
-                {
-                    Debug.LogError("The component " + type.Name + " can't be added because " + go.name + " already contains the same component.");
-                    return null;
                 }
             }
             Component c = Construct(go, type);

@@ -15,8 +15,6 @@ namespace UnityEngine
 
         private static State s_state = Seeded(Environment.TickCount);
 
-        public static void InitState(int seed) => s_state = Seeded(seed);
-
         private static State Seeded(int seed)
         {
             State s = new State { s0 = (uint)seed };
@@ -35,10 +33,6 @@ namespace UnityEngine
             s_state.s3 = s_state.s3 ^ (s_state.s3 >> 19) ^ t ^ (t >> 8);
             return s_state.s3;
         }
-
-        // In [0, 1], both ends included.
-        public static float value => (Next() & 0x7FFFFFu) / 8388607f;
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;
 
         // The upper bound is excluded; an empty range returns min.
         public static int Range(int minInclusive, int maxExclusive)

@@ -5,12 +5,6 @@ namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-        public enum Axis
-        {
-            Horizontal = 0,
-            Vertical = 1
-        }
-
         [SerializeField]
         private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         [SerializeField]
@@ -34,12 +28,6 @@ namespace UnityEngine
         {
             get { return m_AnchorMax; }
             set { KeepAnchored(() => m_AnchorMax = value); }
-        }
-
-        public Vector2 pivot
-        {
-            get { return m_Pivot; }
-            set { KeepAnchored(() => m_Pivot = value); }
         }
 
         public Vector2 sizeDelta
@@ -81,15 +69,6 @@ namespace UnityEngine
                 Vector2 size = Size();
                 return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
             }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            Vector2 parentSize = ParentRect().size;
-            Vector2 sd = m_SizeDelta;
-            int i = (int)axis;
-            sd[i] = size - parentSize[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
-            sizeDelta = sd;
         }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)

@@ -153,10 +153,6 @@ namespace UnityEngine
             return result;
         }
 
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
-
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 
         internal static void ClearCache()

@@ -12,24 +12,21 @@ namespace UnityEngine.SceneManagement
     {
         private readonly string _name;
 
-        internal Scene(string name, int buildIndex)
+        internal Scene(string name)
         {
             _name = name;
-            this.buildIndex = buildIndex;
         }
 
         public string name => _name ?? "";
-        public int buildIndex { get; }
-        public bool IsValid() => !string.IsNullOrEmpty(_name);
         public override string ToString() => name;
     }
 
     public static class SceneManager
     {
-        private static Scene s_active = new Scene("", -1);
+        private static Scene s_active = new Scene("");
 
         public static Scene GetActiveScene() => s_active;
-        internal static void SetActive(string name, int buildIndex) => s_active = new Scene(name, buildIndex);
+        internal static void SetActive(string name) => s_active = new Scene(name);
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
 
@@ -40,7 +37,7 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single)
             {
                 PlayerLoopCore.DestroyRoots(true);
-                s_active = new Scene(sceneName, 0);
+                s_active = new Scene(sceneName);
             }
         }
     }

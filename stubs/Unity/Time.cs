@@ -6,8 +6,6 @@ namespace UnityEngine
         private static float s_time;
         private static float s_deltaTime;
         private static float s_fixedTime;
-        private static float s_unscaledTime;
-        private static float s_unscaledDeltaTime;
         private static float s_realtime;
         private static int s_frameCount;
         private static bool s_inFixedStep;
@@ -16,9 +14,6 @@ namespace UnityEngine
 
         public static float time => s_inFixedStep ? s_fixedTime : s_time;
         public static float deltaTime => s_inFixedStep ? s_fixedDeltaTime : s_deltaTime;
-        public static float fixedTime => s_fixedTime;
-        public static float unscaledTime => s_unscaledTime;
-        public static float unscaledDeltaTime => s_unscaledDeltaTime;
         public static float realtimeSinceStartup => s_realtime;
         public static int frameCount => s_frameCount;
 
@@ -41,8 +36,6 @@ namespace UnityEngine
                 unscaledDelta = 0f;
             }
             s_frameCount++;
-            s_unscaledDeltaTime = unscaledDelta;
-            s_unscaledTime += unscaledDelta;
             s_realtime += unscaledDelta;
             s_deltaTime = unscaledDelta * s_timeScale;
             s_time += s_deltaTime;
@@ -61,8 +54,6 @@ namespace UnityEngine
             s_time = 0f;
             s_deltaTime = 0f;
             s_fixedTime = 0f;
-            s_unscaledTime = 0f;
-            s_unscaledDeltaTime = 0f;
             s_realtime = 0f;
             s_frameCount = 0;
             s_inFixedStep = false;
