@@ -77,7 +77,6 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         private Vector3 _size = Vector3.one;
-        private Vector3 _center = Vector3.zero;
 
         public Vector3 size
         {
@@ -85,23 +84,16 @@ namespace UnityEngine
             set { _size = value; }
         }
 
-        public Vector3 center
-        {
-            get { return _center; }
-            set { _center = value; }
-        }
-
         internal override Shape3 ShapeAt(Vector3 position, Quaternion rotation)
         {
             Vector3 s = Scale();
-            return Shape3.Box(position + rotation * Vector3.Scale(s, _center), rotation, Vector3.Scale(_size, s) * 0.5f);
+            return Shape3.Box(position, rotation, Vector3.Scale(_size, s) * 0.5f);
         }
     }
 
     public class SphereCollider : Collider
     {
         private float _radius = 0.5f;
-        private Vector3 _center = Vector3.zero;
 
         public float radius
         {
@@ -109,17 +101,11 @@ namespace UnityEngine
             set { _radius = value; }
         }
 
-        public Vector3 center
-        {
-            get { return _center; }
-            set { _center = value; }
-        }
-
         internal override Shape3 ShapeAt(Vector3 position, Quaternion rotation)
         {
             Vector3 s = Scale();
             float k = Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-            return Shape3.Ball(position + rotation * Vector3.Scale(s, _center), _radius * k);
+            return Shape3.Ball(position, _radius * k);
         }
     }
 
@@ -245,7 +231,6 @@ namespace UnityEngine
         public Vector3 point { get { return _point; } set { _point = value; } }
         public Vector3 normal { get { return _normal; } set { _normal = value; } }
         public float distance { get { return _distance; } set { _distance = value; } }
-        public Collider collider { get { return _collider; } }
         public Transform transform { get { return _collider == null ? null : _collider.transform; } }
         // Only mesh colliders have texture coordinates; boxes and spheres report zero.
         public Vector2 textureCoord { get { return Vector2.zero; } }
@@ -253,29 +238,19 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        private Vector2 _point;
         private Vector2 _normal;
-        private Vector2 _centroid;
         private float _distance;
-        private float _fraction;
         private Collider2D _collider;
 
-        internal RaycastHit2D(Collider2D collider, Vector2 point, Vector2 normal, Vector2 centroid, float distance, float fraction)
+        internal RaycastHit2D(Collider2D collider, Vector2 normal, float distance)
         {
             _collider = collider;
-            _point = point;
             _normal = normal;
-            _centroid = centroid;
             _distance = distance;
-            _fraction = fraction;
         }
 
-        public Vector2 point { get { return _point; } set { _point = value; } }
         public Vector2 normal { get { return _normal; } set { _normal = value; } }
-        public Vector2 centroid { get { return _centroid; } set { _centroid = value; } }
         public float distance { get { return _distance; } set { _distance = value; } }
-        public float fraction { get { return _fraction; } set { _fraction = value; } }
-        public Collider2D collider { get { return _collider; } }
         public Transform transform { get { return _collider == null ? null : _collider.transform; } }
 
         public static implicit operator bool(RaycastHit2D hit)

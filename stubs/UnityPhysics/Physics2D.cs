@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         private const float Eps = 1e-6f;
 
@@ -38,8 +37,8 @@ namespace UnityEngine
             {
                 Shape2 s = col.WorldShape();
                 float t;
-                Vector2 n, p;
-                if (!(s.circle ? SweepPolyCircle(box, dir, max, s, out t, out n, out p) : SweepPolyPoly(box, dir, max, s, out t, out n, out p)))
+                Vector2 n;
+                if (!(s.circle ? SweepPolyCircle(box, dir, max, s, out t, out n) : SweepPolyPoly(box, dir, max, s, out t, out n)))
                 {
                     continue;
                 }
@@ -50,10 +49,8 @@ namespace UnityEngine
                         continue;
                     }
                     n = -dir;
-                    p = origin;
                 }
-                float fraction = float.IsInfinity(max) || max <= 0f ? 0f : t / max;
-                hits.Add(new RaycastHit2D(col, p, n, origin + dir * t, t, fraction));
+                hits.Add(new RaycastHit2D(col, n, t));
             }
             int count = 0;
             foreach (RaycastHit2D hit in hits.OrderBy(h => h.distance).Take(results.Length))
@@ -189,38 +186,12 @@ namespace UnityEngine
             return Inside(v, p) ? 0f : best;
         }
 
-        private static Vector2 Support(Vector2[] v, Vector2 d)
-        {
-            // The middle of the furthest edge on ties, otherwise the furthest vertex.
-            float best = float.MinValue;
-            Vector2 sum = Vector2.zero;
-            int n = 0;
-            foreach (Vector2 p in v)
-            {
-                float s = Vector2.Dot(p, d);
-                if (s > best + 1e-4f)
-                {
-                    best = s;
-                    sum = p;
-                    n = 1;
-                }
-                else if (s > best - 1e-4f)
-                {
-                    sum += p;
-                    n++;
-                }
-            }
-            return sum / n;
-        }
-
         // Time of first contact of polygon a moving along dir with polygon b (SAT on moving intervals).
-        private static bool SweepPolyPoly(Shape2 a, Vector2 dir, float max, Shape2 b, out float t, out Vector2 n, out Vector2 p)
+        private static bool SweepPolyPoly(Shape2 a, Vector2 dir, float max, Shape2 b, out float t, out Vector2 n)
         {
             t = 0f;
             n = Vector2.zero;
-            p = Vector2.zero;
             float first = float.NegativeInfinity, last = float.PositiveInfinity;
-            bool fromA = false;
             foreach (Vector2[] poly in new[] { a.v, b.v })
             {
                 foreach (Vector2 ax in EdgeNormals(poly))
@@ -248,7 +219,6 @@ namespace UnityEngine
                     if (t1 > first)
                     {
                         first = t1;
-                        fromA = poly == a.v;
                         // a comes from below bmin when moving up the axis, so b's touching face looks down.
                         n = v > 0f ? -ax : ax;
                     }
@@ -264,24 +234,14 @@ namespace UnityEngine
                 return false;
             }
             t = Math.Max(0f, first);
-            if (first > 0f)
-            {
-                Vector2[] moved = new Vector2[a.v.Length];
-                for (int i = 0; i < moved.Length; i++)
-                {
-                    moved[i] = a.v[i] + dir * first;
-                }
-                p = fromA ? Support(b.v, n) : Support(moved, -n);
-            }
             return true;
         }
 
         // Conservative advancement of the polygon towards the circle.
-        private static bool SweepPolyCircle(Shape2 a, Vector2 dir, float max, Shape2 ball, out float t, out Vector2 n, out Vector2 p)
+        private static bool SweepPolyCircle(Shape2 a, Vector2 dir, float max, Shape2 ball, out float t, out Vector2 n)
         {
             t = 0f;
             n = -dir;
-            p = Vector2.zero;
             Vector2[] moved = new Vector2[a.v.Length];
             for (int it = 0; it < 100; it++)
             {
@@ -296,7 +256,6 @@ namespace UnityEngine
                     {
                         Vector2 d = q - ball.c;
                         n = d.magnitude > Eps ? d.normalized : -dir;
-                        p = ball.c + n * ball.r;
                     }
                     return true;
                 }

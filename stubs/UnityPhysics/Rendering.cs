@@ -16,9 +16,6 @@ namespace UnityEngine
     {
         private float _fieldOfView = 60f;
         private float _nearClipPlane = 0.3f;
-        private float _farClipPlane = 1000f;
-        private bool _orthographic;
-        private float _orthographicSize = 5f;
         private float _aspect = -1f;
         private DepthTextureMode _depthTextureMode;
 
@@ -40,9 +37,6 @@ namespace UnityEngine
 
         public float fieldOfView { get { return _fieldOfView; } set { _fieldOfView = value; } }
         public float nearClipPlane { get { return _nearClipPlane; } set { _nearClipPlane = value; } }
-        public float farClipPlane { get { return _farClipPlane; } set { _farClipPlane = value; } }
-        public bool orthographic { get { return _orthographic; } set { _orthographic = value; } }
-        public float orthographicSize { get { return _orthographicSize; } set { _orthographicSize = value; } }
         public DepthTextureMode depthTextureMode { get { return _depthTextureMode; } set { _depthTextureMode = value; } }
         public int pixelWidth { get { return Math.Max(1, Screen.width); } }
         public int pixelHeight { get { return Math.Max(1, Screen.height); } }
@@ -53,64 +47,19 @@ namespace UnityEngine
             get { return _aspect > 0f ? _aspect : (float)pixelWidth / pixelHeight; }
             set { _aspect = value; }
         }
-
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float hy = _orthographic ? _orthographicSize : v.z * (float)Math.Tan(_fieldOfView * 0.5f * Mathf.Deg2Rad);
-            float hx = hy * aspect;
-            return new Vector3((v.x / hx + 1f) * 0.5f, (v.y / hy + 1f) * 0.5f, v.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            float hy = _orthographic ? _orthographicSize : position.z * (float)Math.Tan(_fieldOfView * 0.5f * Mathf.Deg2Rad);
-            float hx = hy * aspect;
-            Vector3 v = new Vector3((position.x * 2f - 1f) * hx, (position.y * 2f - 1f) * hy, position.z);
-            return transform.position + transform.rotation * v;
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
-        }
     }
 
     public class Renderer : Component
     {
         private bool _enabled = true;
         private Material _material;
-        private bool _instanced;
 
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
 
-        public Material sharedMaterial
-        {
-            get { return _material; }
-            set { _material = value; _instanced = false; }
-        }
-
-        // The first read makes this renderer its own copy, so changing it leaves other renderers alone.
         public Material material
         {
-            get
-            {
-                if (!_instanced && _material != null)
-                {
-                    Material copy = new Material(_material);
-                    copy.name = _material.name + " (Instance)";
-                    _material = copy;
-                }
-                _instanced = true;
-                return _material;
-            }
-            set { _material = value; _instanced = true; }
+            get { return _material; }
+            set { _material = value; }
         }
     }
 
@@ -122,8 +71,6 @@ namespace UnityEngine
         public float endWidth { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
         public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
-        public bool loop { get; set; }
 
         public int positionCount
         {
@@ -135,40 +82,16 @@ namespace UnityEngine
         {
             _positions[index] = position;
         }
-
-        public Vector3 GetPosition(int index)
-        {
-            return _positions[index];
-        }
     }
 
     public class ParticleSystem : Component
     {
-        private bool _playing;
-
-        public bool isPlaying { get { return _playing; } }
-
         public void Play(bool withChildren = true)
         {
-            Set(true, withChildren);
         }
 
         public void Stop(bool withChildren = true)
         {
-            Set(false, withChildren);
-        }
-
-        private void Set(bool playing, bool withChildren)
-        {
-            if (!withChildren)
-            {
-                _playing = playing;
-                return;
-            }
-            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
-            {
-                ps._playing = playing;
-            }
         }
     }
 
@@ -179,28 +102,11 @@ namespace UnityEngine
         public Material material { get { return _material; } set { _material = value; } }
     }
 
-    // Records the state that was last asked for; there are no clips to play.
+    // There are no clips to play.
     public class Animator : Behaviour
     {
-        private string _state = "";
-        private float _transition;
-
-        public float speed { get; set; } = 1f;
-
-        // Headless read-out: the state named by the last CrossFade or Play, and its blend time.
-        public string currentStateName { get { return _state; } }
-        public float currentTransitionDuration { get { return _transition; } }
-
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
         {
-            _state = stateName ?? "";
-            _transition = normalizedTransitionDuration;
-        }
-
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            _state = stateName ?? "";
-            _transition = 0f;
         }
     }
 

@@ -14,11 +14,8 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        private readonly EventSystem _eventSystem;
-
         public BaseEventData(EventSystem eventSystem)
         {
-            _eventSystem = eventSystem;
         }
     }
 
@@ -33,24 +30,19 @@ namespace UnityEngine.EventSystems
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
-            pointerId = -1;
         }
 
-        public int pointerId { get; set; }
         public InputButton button { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public List<GameObject> hovered { get; } = new List<GameObject>();
         public bool eligibleForClick { get; set; }
         public bool dragging { get; set; }
-        public int clickCount { get; set; }
     }
 
     public struct RaycastResult
@@ -61,15 +53,6 @@ namespace UnityEngine.EventSystems
         {
             get { return _gameObject; }
             set { _gameObject = value; }
-        }
-
-        public int index;
-        public Vector2 screenPosition;
-        public Vector3 worldPosition;
-
-        public bool isValid
-        {
-            get { return _gameObject != null; }
         }
     }
 
@@ -171,10 +154,7 @@ namespace UnityEngine.EventSystems
                 Graphic graphic = hits[i].Key;
                 raycastResults.Add(new RaycastResult
                 {
-                    gameObject = graphic.gameObject,
-                    index = i,
-                    screenPosition = eventData.position,
-                    worldPosition = new Vector3(eventData.position.x, eventData.position.y, graphic.transform.position.z)
+                    gameObject = graphic.gameObject
                 });
             }
         }

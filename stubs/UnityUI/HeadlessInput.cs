@@ -1,6 +1,5 @@
 // NOT a Unity API: the headless host's stand-in for the user's finger and eyes. It sends pointer events the
 // way Unity's touch input module would, types into InputFields and prints what the active UI shows.
-using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using UnityEngine.UI;
@@ -21,22 +20,6 @@ namespace UnityEngine.EventSystems
             PointerEventData data = Press(go, CenterOf(go));
             bool handled = data.pointerPress != null;
             Release(go, data);
-            return handled;
-        }
-
-        // A click at a screen point goes to the topmost raycast hit there.
-        public static bool ClickAt(Vector2 position)
-        {
-            EventSystem system = EnsureEventSystem();
-            List<RaycastResult> hits = new List<RaycastResult>();
-            system.RaycastAll(new PointerEventData(system) { position = position }, hits);
-            if (hits.Count == 0)
-            {
-                return false;
-            }
-            PointerEventData data = Press(hits[0].gameObject, position);
-            bool handled = data.pointerPress != null;
-            Release(hits[0].gameObject, data);
             return handled;
         }
 
@@ -63,13 +46,9 @@ namespace UnityEngine.EventSystems
             {
                 ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
                 data.pointerPress = null;
-                data.rawPointerPress = null;
             }
-            data.delta = delta;
             data.position += delta;
-            data.pointerCurrentRaycast = Hit(go, data.position);
             ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
-            data.delta = Vector2.zero;
             s_heldObject = go;
             s_held = data;
             return true;
@@ -194,13 +173,11 @@ namespace UnityEngine.EventSystems
             return rt == null ? (Vector2)go.transform.position : (Vector2)rt.TransformPoint(rt.rect.center);
         }
 
-        private static RaycastResult Hit(GameObject go, Vector2 position)
+        private static RaycastResult Hit(GameObject go)
         {
             return new RaycastResult
             {
-                gameObject = go,
-                screenPosition = position,
-                worldPosition = new Vector3(position.x, position.y, go.transform.position.z)
+                gameObject = go
             };
         }
 
@@ -209,14 +186,12 @@ namespace UnityEngine.EventSystems
             EventSystem system = EnsureEventSystem();
             PointerEventData data = new PointerEventData(system)
             {
-                pointerId = 0,
                 button = PointerEventData.InputButton.Left,
                 position = position,
                 pressPosition = position,
-                eligibleForClick = true,
-                clickCount = 1
+                eligibleForClick = true
             };
-            data.pointerCurrentRaycast = Hit(go, position);
+            data.pointerCurrentRaycast = Hit(go);
             data.pointerPressRaycast = data.pointerCurrentRaycast;
             // A press outside the selected object's selection handler clears the selection.
             if (ExecuteEvents.GetEventHandler<ISelectHandler>(go) != system.currentSelectedGameObject && !system.alreadySelecting)
@@ -232,12 +207,7 @@ namespace UnityEngine.EventSystems
             data.pointerEnter = go;
             GameObject pressed = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
             data.pointerPress = pressed != null ? pressed : ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
-            data.rawPointerPress = go;
             data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
-            if (data.pointerDrag != null)
-            {
-                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDrag);
-            }
             return data;
         }
 
@@ -251,7 +221,6 @@ namespace UnityEngine.EventSystems
             }
             data.eligibleForClick = false;
             data.pointerPress = null;
-            data.rawPointerPress = null;
             if (data.pointerDrag != null && data.dragging)
             {
                 ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);

@@ -165,11 +165,6 @@ namespace UnityEngine.UI
             return Members().Exists(t => t != toggle && t.isOn);
         }
 
-        public bool AnyTogglesOn()
-        {
-            return Members().Exists(t => t.isOn);
-        }
-
         public IEnumerable<Toggle> ActiveToggles()
         {
             return Members().FindAll(t => t.isOn);
@@ -230,64 +225,18 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        private readonly SliderEvent _onValueChanged = new SliderEvent();
-        private float _minValue;
-        private float _maxValue = 1f;
-        private bool _wholeNumbers;
         private float _value;
-
-        public SliderEvent onValueChanged
-        {
-            get { return _onValueChanged; }
-        }
-
-        public float minValue
-        {
-            get { return _minValue; }
-            set { _minValue = value; Set(_value); }
-        }
-
-        public float maxValue
-        {
-            get { return _maxValue; }
-            set { _maxValue = value; Set(_value); }
-        }
-
-        public bool wholeNumbers
-        {
-            get { return _wholeNumbers; }
-            set { _wholeNumbers = value; Set(_value); }
-        }
 
         public float value
         {
             get { return _value; }
-            set { Set(value); }
-        }
-
-        private void Set(float input)
-        {
-            float v = Mathf.Clamp(input, _minValue, _maxValue);
-            if (_wholeNumbers)
-            {
-                v = Mathf.Round(v);
-            }
-            if (v == _value)
-            {
-                return;
-            }
-            _value = v;
-            _onValueChanged.Invoke(v);
+            set { _value = Mathf.Clamp01(value); }
         }
     }
 
     // Dragging moves the content with the pointer along the enabled axes; there is no inertia or
-    // elastic spring back, so velocity is only what was last set.
-    public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
+    // elastic spring back.
+    public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public class ScrollRectEvent : UnityEvent<Vector2>
         {
@@ -298,7 +247,6 @@ namespace UnityEngine.UI
         private RectTransform _viewport;
         private bool _horizontal = true;
         private bool _vertical = true;
-        private Vector2 _velocity;
         private bool _dragging;
         private Vector2 _pointerStart;
         private Vector2 _contentStart;
@@ -327,12 +275,6 @@ namespace UnityEngine.UI
             set { _vertical = value; }
         }
 
-        public Vector2 velocity
-        {
-            get { return _velocity; }
-            set { _velocity = value; }
-        }
-
         public ScrollRectEvent onValueChanged
         {
             get { return _onValueChanged; }
@@ -340,15 +282,6 @@ namespace UnityEngine.UI
 
         public void StopMovement()
         {
-            _velocity = Vector2.zero;
-        }
-
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left)
-            {
-                _velocity = Vector2.zero;
-            }
         }
 
         public virtual void OnBeginDrag(PointerEventData eventData)
@@ -394,23 +327,16 @@ namespace UnityEngine.UI
         public Vector2 normalizedPosition
         {
             get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set
-            {
-                horizontalNormalizedPosition = value.x;
-                verticalNormalizedPosition = value.y;
-            }
         }
 
         public float horizontalNormalizedPosition
         {
             get { return GetNormalized(0); }
-            set { SetNormalized(0, value); }
         }
 
         public float verticalNormalizedPosition
         {
             get { return GetNormalized(1); }
-            set { SetNormalized(1, value); }
         }
 
         // 0 = content's low edge on the view's low edge, 1 = high edge on high edge (Unity's convention),
@@ -427,19 +353,6 @@ namespace UnityEngine.UI
                 return viewMin[axis] > contentMin[axis] ? 1f : 0f;
             }
             return (viewMin[axis] - contentMin[axis]) / hidden;
-        }
-
-        private void SetNormalized(int axis, float value)
-        {
-            if (!Bounds(out Vector2 viewMin, out Vector2 viewSize, out Vector2 contentMin, out Vector2 contentSize))
-            {
-                return;
-            }
-            float hidden = contentSize[axis] - viewSize[axis];
-            float wantedMin = viewMin[axis] - value * hidden;
-            Vector2 position = _content.anchoredPosition;
-            position[axis] += wantedMin - contentMin[axis];
-            SetContentAnchoredPosition(position);
         }
 
         private bool Bounds(out Vector2 viewMin, out Vector2 viewSize, out Vector2 contentMin, out Vector2 contentSize)

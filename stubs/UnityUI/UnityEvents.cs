@@ -20,11 +20,6 @@ namespace UnityEngine.Events
             }
         }
 
-        protected void RemoveCall(Delegate call)
-        {
-            _calls.RemoveAll(c => c.Equals(call));
-        }
-
         // Listeners added or removed while the event runs take effect on the next Invoke.
         protected Delegate[] Snapshot()
         {
@@ -44,11 +39,6 @@ namespace UnityEngine.Events
             AddCall(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveCall(call);
-        }
-
         public void Invoke()
         {
             foreach (Delegate call in Snapshot())
@@ -63,11 +53,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             AddCall(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveCall(call);
         }
 
         public void Invoke(T0 arg0)
