@@ -74,12 +74,6 @@ namespace UnityEngine
             name = shader == null ? "" : shader.name;
         }
 
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-        }
-
         public Shader shader { get; set; }
 
         public Color color
