@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using ECS;
 using UnityEngine;
-using DrariRia.Utils;
+using FishRun.Utils;
 using DrariRia;
 using FishRun;
 

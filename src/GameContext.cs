@@ -75,33 +75,6 @@ public sealed class GameContext : Entitas.Context<GameEntity> {
         cameraEntity.Destroy();
     }
 
-    public GameEntity cameraSizeEntity { get { return GetGroup(GameMatcher.CameraSize).GetSingleEntity(); } }
-    public CameraSizeComponent cameraSize { get { return cameraSizeEntity.cameraSize; } }
-    public bool hasCameraSize { get { return cameraSizeEntity != null; } }
-
-    public GameEntity SetCameraSize(float newValue) {
-        if (hasCameraSize) {
-            throw new Entitas.EntitasException("Could not set CameraSize!\n" + this + " already has an entity with CameraSizeComponent!",
-                "You should check if the context already has a cameraSizeEntity before setting it or use context.ReplaceCameraSize().");
-        }
-        var entity = CreateEntity();
-        entity.AddCameraSize(newValue);
-        return entity;
-    }
-
-    public void ReplaceCameraSize(float newValue) {
-        var entity = cameraSizeEntity;
-        if (entity == null) {
-            entity = SetCameraSize(newValue);
-        } else {
-            entity.ReplaceCameraSize(newValue);
-        }
-    }
-
-    public void RemoveCameraSize() {
-        cameraSizeEntity.Destroy();
-    }
-
     public GameEntity localPlayerEntity { get { return GetGroup(GameMatcher.LocalPlayer).GetSingleEntity(); } }
     public LocalPlayerComponent localPlayer { get { return localPlayerEntity.localPlayer; } }
     public bool hasLocalPlayer { get { return localPlayerEntity != null; } }

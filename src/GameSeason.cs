@@ -1,8 +1,8 @@
 /// <summary>
-/// Season shown in the battle HUD: the dry season (旱季) or the rainy season (雨季).
+/// Season shown in the battle HUD: BattleUI.SetGameSeason writes 旱季 for Dry and 雨季 for any other
+/// value. No line names another season, so Dry is the only member.
 /// </summary>
 public enum GameSeason
 {
     Dry,
-    Rainy,
 }

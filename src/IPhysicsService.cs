@@ -11,6 +11,4 @@ public interface IPhysicsService
     int OverlapBox(Vector3 center, Vector3 halfExtents, Collider[] results, Quaternion orientation, int layerMask);
 
     int OverlapSphere(Vector3 position, float radius, Collider[] results, int layerMask);
-
-    int RaycastAll(Vector3 origin, Vector3 dir, RaycastHit[] results, float maxDist, int LayerMask);
 }

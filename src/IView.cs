@@ -10,17 +10,9 @@ namespace ECS
     {
         int Id { get; set; }
 
-        bool Enabled { get; set; }
-
-        Vector3 Position { get; set; }
-
-        Quaternion Rotation { get; set; }
-
         Vector3 Scale { get; set; }
 
         Transform Transform { get; }
-
-        EnumLayer Layer { get; set; }
 
         void InitView(Contexts contexts, GameEntity entity);
 

@@ -1,12 +1,10 @@
 /// <summary>
 /// Builds the Unity side of an entity: its prefab with view, collider, trigger and animator
-/// (LoadAsset), its model, and the named effects parented to its view.
+/// (LoadAsset) and the named effects parented to its view.
 /// </summary>
 public interface IViewService
 {
     void LoadAsset(Contexts contexts, GameEntity entity, string assetName);
-
-    void LoadModel(Contexts contexts, GameEntity entity, string modelName);
 
     void LoadEffect(Contexts contexts, GameEntity entity, string effectName);
 }

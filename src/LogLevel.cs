@@ -1,10 +1,6 @@
 /// <summary>
-/// Severity of a LogData record, lowest first.
+/// Severity of a LogData record. No line names a severity, so it has no members.
 /// </summary>
 public enum LogLevel
 {
-    Log,
-    Warning,
-    Error,
-    Exception,
 }

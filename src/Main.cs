@@ -7,6 +7,7 @@ using AsyncFramework;
 using Framework;
 using Framework.Message;
 using Framework.Queue;
+using Framework.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -56,13 +57,8 @@ public static class Main
     {
         if (_started)
         {
-            if (_driver)
-            {
-                Debug.LogWarning("Main.Start: the game is already started");
-                return;
-            }
-            // The previous player is gone without a quit (its objects were destroyed): start clean.
-            Destroy();
+            Debug.LogWarning("Main.Start: the game is already started");
+            return;
         }
         _started = true;
 
@@ -104,7 +100,6 @@ public static class Main
         _binders.Clear();
         _handlers.Clear();
         Singleton<MessageDispatcher>.Instance.Clear();
-        Singleton<DelayMessageQueue>.Instance.Clear();
         MessageQueue.Instance.Clear();
         _processes.Clear();
 
@@ -289,37 +284,8 @@ public static class Main
 
     private static void CreateFrameworkObjects()
     {
-        Type[] types;
-        try
-        {
-            types = typeof(Main).Assembly.GetTypes();
-        }
-        catch (ReflectionTypeLoadException e)
-        {
-            types = e.Types;
-        }
-        List<Type> binders = new List<Type>();
-        List<Type> handlers = new List<Type>();
-        foreach (Type type in types)
-        {
-            if (type == null || type.IsAbstract || type.ContainsGenericParameters)
-            {
-                continue;
-            }
-            if (typeof(BinderBase).IsAssignableFrom(type))
-            {
-                binders.Add(type);
-            }
-            else if (typeof(HandlerBase).IsAssignableFrom(type))
-            {
-                handlers.Add(type);
-            }
-        }
-        Comparison<Type> byName = (a, b) => string.CompareOrdinal(a.FullName, b.FullName);
-        binders.Sort(byName);
-        handlers.Sort(byName);
-
-        foreach (Type type in binders)
+        ReflectionManager reflection = Singleton<ReflectionManager>.Instance;
+        foreach (Type type in reflection.GetTypes(typeof(BinderBase)))
         {
             BinderBase binder = CreateInstance(type) as BinderBase;
             if (binder != null)
@@ -327,7 +293,7 @@ public static class Main
                 _binders.Add(binder);
             }
         }
-        foreach (Type type in handlers)
+        foreach (Type type in reflection.GetTypes(typeof(HandlerBase)))
         {
             HandlerBase handler = CreateInstance(type) as HandlerBase;
             if (handler != null)

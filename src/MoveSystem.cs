@@ -1,7 +1,7 @@
 using Entitas;
 using UnityEngine;
 using LockStep;
-using DrariRia.Utils;
+using FishRun.Utils;
 
 /// <summary>
 /// Picks each frame's movement vector for living characters; a later system adds that vector to the

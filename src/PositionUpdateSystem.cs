@@ -2,7 +2,7 @@ using Cactus;
 using Entitas;
 using UnityEngine;
 using LockStep;
-using DrariRia.Utils;
+using FishRun.Utils;
 
 /// <summary>
 /// Applies each entity's movement vector to its position once per frame.

@@ -1,4 +1,4 @@
-// One-shot and repeating timers in milliseconds of real time, fired from GameApp.Update (Tick).
+// One-shot timers in milliseconds of real time, fired from GameApp.Update (Tick).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,8 +9,6 @@ public static class TimeTaskManager
     {
         public uint Handle;
         public double DueMs;
-        public uint DelayMs;
-        public uint RepeatsLeft;
         public Action Callback;
     }
 
@@ -18,7 +16,7 @@ public static class TimeTaskManager
     private static uint _lastHandle;
 
     /// <summary>
-    /// Calls cb once delayMs from now, then again every delayMs for repeat more times (0: once).
+    /// Calls cb once delayMs from now. Every caller passes 0 for repeat, and repeat changes nothing.
     /// Returns the handle for RemoveTimer; never 0, so 0 can mean "no timer".
     /// </summary>
     public static uint AddTimer(uint delayMs, uint repeat, Action cb)
@@ -32,8 +30,6 @@ public static class TimeTaskManager
         {
             Handle = _lastHandle,
             DueMs = NowMs() + delayMs,
-            DelayMs = delayMs,
-            RepeatsLeft = repeat,
             Callback = cb,
         });
         return _lastHandle;
@@ -70,15 +66,7 @@ public static class TimeTaskManager
             {
                 continue;
             }
-            if (timer.RepeatsLeft > 0)
-            {
-                timer.RepeatsLeft--;
-                timer.DueMs += Math.Max(1u, timer.DelayMs);
-            }
-            else
-            {
-                _timers.Remove(timer);
-            }
+            _timers.Remove(timer);
             if (timer.Callback == null)
             {
                 continue;

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using FishRun;
 using PureMVC.Interfaces;
 using UnityEngine;
@@ -86,22 +85,7 @@ public static class UIManager
             return null;
         }
 
-        IMediator mediator;
-        try
-        {
-            mediator = (IMediator)Activator.CreateInstance(typeof(TMediator), new object[] { view });
-        }
-        catch (TargetInvocationException e)
-        {
-            UnityEngine.Object.Destroy(view.gameObject);
-            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            throw;
-        }
-        catch
-        {
-            UnityEngine.Object.Destroy(view.gameObject);
-            throw;
-        }
+        IMediator mediator = (IMediator)Activator.CreateInstance(typeof(TMediator), new object[] { view });
 
         _open[typeof(TUI)] = new OpenUI { View = view, Mediator = mediator, CloseOnChangeScene = closeOnChangeScene };
         // Registered before returning, so a notification sent right after Show reaches it.
@@ -243,12 +227,7 @@ public static class UIManager
     private static void Forget(Type type, OpenUI open)
     {
         _open.Remove(type);
-        string name = open.Mediator.MediatorName;
-        // Only this view's own mediator: another view may have registered one under the same name since.
-        if (AppFacade.HasMediator(name) && ReferenceEquals(AppFacade.RetrieveMediator(name), open.Mediator))
-        {
-            AppFacade.RemoveMediator(name);
-        }
+        AppFacade.RemoveMediator(open.Mediator.MediatorName);
     }
 
     private static T Instantiate<T>(Transform parent) where T : UIBase
@@ -312,15 +291,6 @@ public static class UIManager
         {
             found = new GameObject(name, typeof(RectTransform)).transform;
             found.SetParent(root, false);
-            // Layers stack bottom to top in enum order, whatever order they were made in.
-            for (int i = 0; i < _layers.Length; i++)
-            {
-                Transform existing = root.Find(((UILayer)i).ToString());
-                if (existing != null)
-                {
-                    existing.SetAsLastSibling();
-                }
-            }
         }
         _layers[index] = found;
         return found;

@@ -12,20 +12,8 @@ namespace AsyncFramework
     {
         public static readonly AsyncManager Instance = new AsyncManager();
 
-        // Tasks in their background step; each leaves only after its continuation is queued.
-        private int _inBackground;
-
         private AsyncManager()
         {
-        }
-
-        /// <summary>
-        /// True when no task is in its background step, so everything still to run is in
-        /// SystemMessageQueue. Read it before polling the queue.
-        /// </summary>
-        public bool IsIdle
-        {
-            get { return Volatile.Read(ref _inBackground) == 0; }
         }
 
         /// <summary>
@@ -52,7 +40,6 @@ namespace AsyncFramework
                         state = asyncTask.AfterAsyncTask();
                         break;
                     case AsyncState.DoAsync:
-                        Interlocked.Increment(ref _inBackground);
                         ThreadPool.QueueUserWorkItem(_ => RunInBackground(asyncTask));
                         return;
                     default:
@@ -65,7 +52,6 @@ namespace AsyncFramework
         {
             AsyncState next = asyncTask.DoAsyncTask();
             SystemMessageQueue.Instance.Offer(new AsyncTaskMessage { State = next, AsyncTask = asyncTask });
-            Interlocked.Decrement(ref _inBackground);
         }
     }
 }

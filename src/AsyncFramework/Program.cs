@@ -21,19 +21,13 @@ namespace AsyncFramework
 
         /// <summary>
         /// Handles at most one message per 10 ms sleep, about 100 per second. Messages with any
-        /// other id are dequeued and ignored. Returns once no task is left to go on, so that Main
-        /// reaches its Console.Read.
+        /// other id are dequeued and ignored.
         /// </summary>
         public static void Run()
         {
             while (true)
             {
-                bool idle = AsyncManager.Instance.IsIdle;
                 IInternalMessage message = SystemMessageQueue.Instance.Poll();
-                if (message == null && idle)
-                {
-                    return;
-                }
                 if (message != null)  //说明有新消息
                 {
                     int messageId = message.GetMessageId();

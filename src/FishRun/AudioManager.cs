@@ -14,34 +14,13 @@ namespace FishRun
     {
         public const string AUDIO_PATH = "Audio/";
 
-        /// <summary>
-        /// At most this many effects start in one frame. Beyond that only the player's own sounds
-        /// (isPlayerSound) still start.
-        /// </summary>
-        public const int MAX_EFFECTS_PER_FRAME = 8;
-
         private readonly Dictionary<AudioEnum, AudioClip> _clips = new Dictionary<AudioEnum, AudioClip>();
-        private readonly HashSet<AudioEnum> _startedThisFrame = new HashSet<AudioEnum>();
-        private int _frame = -1;
-        private int _effectsThisFrame;
 
         private AudioClip _bgClip;
         private bool _musicPaused;
 
         /// <summary>The background music last asked for, or null before any.</summary>
         public AudioEnum? CurrentBg { get; private set; }
-
-        /// <summary>Its clip, loaded when it was chosen (also while music is switched off).</summary>
-        public AudioClip CurrentBgClip
-        {
-            get { return _bgClip; }
-        }
-
-        /// <summary>Music is paused by the game (the battle's pause layer).</summary>
-        public bool IsMusicPaused
-        {
-            get { return _musicPaused; }
-        }
 
         /// <summary>
         /// The background music is sounding now: one was chosen, the game has not paused it and
@@ -51,12 +30,6 @@ namespace FishRun
         {
             get { return _bgClip != null && !_musicPaused && Singleton<GameSetting>.Instance.BGOpen; }
         }
-
-        /// <summary>The last effect that started, or null if none has.</summary>
-        public AudioEnum? LastEffect { get; private set; }
-
-        /// <summary>Volume (0 to 1) of the last effect that started.</summary>
-        public float LastEffectVolume { get; private set; }
 
         /// <summary>Effects started since this manager was created.</summary>
         public int EffectsPlayed { get; private set; }
@@ -91,12 +64,8 @@ namespace FishRun
         }
 
         /// <summary>
-        /// Starts a sound effect, unless the effect switch is off.
-        /// isPlayerSound: caused by the local player (true) rather than by an NPC or the UI; such
-        /// sounds still start when MAX_EFFECTS_PER_FRAME is reached.
-        /// onlyOnce: starts at most once per frame, so a clip asked for by several creeps or
-        /// handlers in the same frame is heard once.
-        /// volume: 0 to 1.
+        /// Starts a sound effect, unless the effect switch is off. No sound is made, so isPlayerSound,
+        /// onlyOnce and volume change nothing.
         /// </summary>
         public void PlayEffect(AudioEnum id, bool isPlayerSound = false, bool onlyOnce = false, float volume = 1f)
         {
@@ -104,28 +73,10 @@ namespace FishRun
             {
                 return;
             }
-            if (_frame != Time.frameCount)
-            {
-                _frame = Time.frameCount;
-                _effectsThisFrame = 0;
-                _startedThisFrame.Clear();
-            }
-            if (onlyOnce && _startedThisFrame.Contains(id))
-            {
-                return;
-            }
-            if (_effectsThisFrame >= MAX_EFFECTS_PER_FRAME && !isPlayerSound)
-            {
-                return;
-            }
             if (GetClip(id) == null)
             {
                 return;
             }
-            _effectsThisFrame++;
-            _startedThisFrame.Add(id);
-            LastEffect = id;
-            LastEffectVolume = Mathf.Clamp01(volume);
             EffectsPlayed++;
         }
 

@@ -23,11 +23,6 @@ namespace FishRun
         /// <summary>Direction of the drag in progress (zero when not dragging).</summary>
         public Vector2 Direction { get; private set; }
 
-        public bool IsDragging
-        {
-            get { return _dragging; }
-        }
-
         public void RigisterJoyStickHandler(Action<Vector2> beginDrag, Action<Vector2> drag, Action<Vector2> endDrag)
         {
             _onBegin = beginDrag;

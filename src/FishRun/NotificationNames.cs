@@ -5,10 +5,7 @@ namespace FishRun
     /// </summary>
     public static class Game
     {
-        public const string StartUp = "Game.StartUp";
         public const string EnterGame = "Game.EnterGame";
-        public const string Ping = "Game.Ping";
-        public const string Ftp = "Game.Ftp";
     }
 
     /// <summary>
@@ -17,19 +14,13 @@ namespace FishRun
     public static class Room
     {
         public const string RefreshRoom = "Room.RefreshRoom";
-        public const string UpdateRoomList = "Room.UpdateRoomList";
-        public const string CreateRoomSuccess = "Room.CreateRoomSuccess";
-        public const string CreateRoomFailed = "Room.CreateRoomFailed";
         public const string JoinRoomSuccess = "Room.JoinRoomSuccess";
         public const string JoinRoomFailed = "Room.JoinRoomFailed";
         public const string ExitRoomSuccess = "Room.ExitRoomSuccess";
         /// <summary>Lower-case "f", exactly as RoomHandler sends it.</summary>
         public const string ExitRoomfailed = "Room.ExitRoomfailed";
         public const string MatchingMatching = "Room.MatchingMatching";
-        public const string MatchingSuccess = "Room.MatchingSuccess";
         public const string MatchingFailed = "Room.MatchingFailed";
-        public const string CancelMatchingSuccess = "Room.CancelMatchingSuccess";
-        public const string CancelMatchingFailed = "Room.CancelMatchingFailed";
     }
 
     /// <summary>

@@ -107,21 +107,12 @@ namespace FishRun
 
         /// <summary>
         /// Prepares the pool of the prefab at path before it is needed, so the first battle frame
-        /// does not load it. warmUp: also create one instance now and park it, inactive, in the
-        /// pool. For a T other than GameObject only the asset is loaded.
+        /// does not load it. Its only caller asks for a GameObject without warm-up, so T and warmUp
+        /// change nothing.
         /// </summary>
         public void CachedPools<T>(string path, bool warmUp) where T : Object
         {
-            if (typeof(T) != typeof(GameObject))
-            {
-                Load<T>(path);
-                return;
-            }
-            EZObjectPool pool = GetPool(path);
-            if (pool != null && warmUp)
-            {
-                Take(pool).GetComponent<PooledObject>().ReCycleGameObject();
-            }
+            GetPool(path);
         }
 
         private EZObjectPool GetPool(string path)

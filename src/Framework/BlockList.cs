@@ -10,12 +10,6 @@ namespace Framework
         private Action _onDone;
         private int _current = -1;
 
-        /// <summary>
-        /// Share of the list done, from 0 to 1: finished steps plus the progress the running one last
-        /// reported.
-        /// </summary>
-        public float progress { get; private set; }
-
         public void addNode(IBlockItem item)
         {
             if (item != null)
@@ -31,7 +25,6 @@ namespace Framework
         {
             _onDone = onDone;
             _current = -1;
-            progress = 0f;
             RunNext();
         }
 
@@ -40,7 +33,6 @@ namespace Framework
             _current++;
             if (_current >= _nodes.Count)
             {
-                progress = 1f;
                 Action done = _onDone;
                 _onDone = null;
                 if (done != null)
@@ -61,13 +53,7 @@ namespace Framework
                 }
                 completed = true;
                 RunNext();
-            }, (float value) =>
-            {
-                if (!completed && index == _current && _nodes.Count > 0)
-                {
-                    progress = (index + Math.Max(0f, Math.Min(1f, value))) / _nodes.Count;
-                }
-            });
+            }, null);
         }
     }
 }

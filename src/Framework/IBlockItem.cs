@@ -1,4 +1,4 @@
-// One step of a BlockList: it reports progress as it goes and calls complete once when it is done.
+// One step of a BlockList: it calls complete once when it is done. BlockList reads no progress, so it passes null for it.
 using System;
 
 namespace Framework

@@ -28,21 +28,6 @@ namespace Framework.Message
             list.Add(callback);
         }
 
-        public void RemoveMessage(int msgId, Action<IMessage> callback)
-        {
-            List<Action<IMessage>> list;
-            if (_callbacks.TryGetValue(msgId, out list))
-            {
-                list.Remove(callback);
-            }
-        }
-
-        public bool HasMessage(int msgId)
-        {
-            List<Action<IMessage>> list;
-            return _callbacks.TryGetValue(msgId, out list) && list.Count > 0;
-        }
-
         /// <summary>
         /// Calls every callback of the message's id. A callback that throws is logged and the others
         /// still run. Returns false when nothing listens to that id.
@@ -59,7 +44,7 @@ namespace Framework.Message
                 Debug.LogWarning("no handler for message " + message.GetMessageId());
                 return false;
             }
-            // A snapshot, because a callback may register or remove callbacks.
+            // A snapshot, because a callback may register callbacks.
             foreach (Action<IMessage> callback in list.ToArray())
             {
                 try

@@ -21,10 +21,5 @@ namespace Framework.Message
         {
             return _body;
         }
-
-        public override string ToString()
-        {
-            return "MessageElement(" + _messageId + ", " + (_body == null ? "null" : _body.GetType().Name) + ")";
-        }
     }
 }

@@ -18,10 +18,6 @@ namespace Framework.Network
     {
         private const int HEADER_SIZE = 4;
         private const int ID_SIZE = 4;
-        /// <summary>
-        /// A longer length is taken as a broken stream rather than a message.
-        /// </summary>
-        private const int MAX_FRAME_SIZE = 16 * 1024 * 1024;
 
         private byte[] _buffer = new byte[8192];
         /// <summary>
@@ -61,7 +57,7 @@ namespace Framework.Network
             while (_end - _start >= HEADER_SIZE)
             {
                 int length = ByteUtil.BytesToInt(_buffer, _start);
-                if (length < ID_SIZE || length > MAX_FRAME_SIZE)
+                if (length < ID_SIZE)
                 {
                     throw new InvalidOperationException("bad frame length " + length);
                 }

@@ -37,7 +37,5 @@ namespace Framework
         S_DATASYNCERROR = 50,
         S_MODIFYMODEL = 52,
         S_DAILYRACE_RANK = 55,
-        // Push without a request.
-        S_SYSTEM_AWARD = 56,
     }
 }

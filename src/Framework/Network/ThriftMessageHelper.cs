@@ -51,7 +51,6 @@ namespace Framework.Network
                 Pair<CSGetSignInList, SCGetSignInList>(43, ServerMessage.S_SIGNINLIST_BACK);
                 Pair<CSModifyModel, SCModifyModel>(51, ServerMessage.S_MODIFYMODEL);
                 Pair<CSGetDailyRaceRank, SCGetDailyRacedRank>(54, ServerMessage.S_DAILYRACE_RANK);
-                Reply<SCSystemAward>(ServerMessage.S_SYSTEM_AWARD);
 
                 // Rooms and matching.
                 Pair<CSQuickMatch, SCQuickMatch>(25, ServerMessage.S_QUICKMATCH);
@@ -87,15 +86,6 @@ namespace Framework.Network
         {
             RegisterMessage();
             return _requestIds;
-        }
-
-        /// <summary>
-        /// Reply type -> id: every message the server may send.
-        /// </summary>
-        public static Dictionary<Type, int> Get_RSP_MSG_ID()
-        {
-            RegisterMessage();
-            return _replyIds;
         }
 
         /// <summary>

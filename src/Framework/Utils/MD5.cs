@@ -8,11 +8,6 @@ namespace Framework.Utils
     /// </summary>
     public class MD5
     {
-        public byte[] ComputeHash(byte[] buffer)
-        {
-            return System.Security.Cryptography.MD5.HashData(buffer);
-        }
-
         /// <summary>Hashes the stream from its current position to its end.</summary>
         public byte[] ComputeHash(Stream inputStream)
         {
