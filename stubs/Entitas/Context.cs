@@ -11,23 +11,11 @@ namespace Entitas
 
     public interface IContext
     {
-        int totalComponents { get; }
-        ContextInfo contextInfo { get; }
-        int count { get; }
-        int reusableEntitiesCount { get; }
-        int retainedEntitiesCount { get; }
-        void DestroyAllEntities();
-        void AddEntityIndex(IEntityIndex entityIndex);
-        IEntityIndex GetEntityIndex(string name);
-        void ResetCreationIndex();
         void Reset();
     }
 
     public interface IContext<TEntity> : IContext where TEntity : class, IEntity
     {
-        TEntity CreateEntity();
-        bool HasEntity(TEntity entity);
-        TEntity[] GetEntities();
         IGroup<TEntity> GetGroup(IMatcher<TEntity> matcher);
     }
 
@@ -68,12 +56,6 @@ namespace Entitas
             _cachedDestroyEntity = OnDestroyEntity;
         }
 
-        public int totalComponents { get { return _totalComponents; } }
-        public ContextInfo contextInfo { get { return _contextInfo; } }
-        public int count { get { return _entities.Count; } }
-        public int reusableEntitiesCount { get { return _reusableEntities.Count; } }
-        public int retainedEntitiesCount { get { return _retainedEntities.Count; } }
-
         // Reuses a destroyed and released entity when there is one.
         public TEntity CreateEntity()
         {
@@ -112,11 +94,6 @@ namespace Entitas
                 throw new EntitasException("'" + this + "' detected retained entities although all entities got destroyed!",
                     "Did you release all entities? Try calling systems.DeactivateReactiveSystems() before calling context.DestroyAllEntities().");
             }
-        }
-
-        public bool HasEntity(TEntity entity)
-        {
-            return _entities.Contains(entity);
         }
 
         // Cached array in creation order.

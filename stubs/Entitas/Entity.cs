@@ -25,13 +25,11 @@ namespace Entitas
     {
         public readonly string name;
         public readonly string[] componentNames;
-        public readonly Type[] componentTypes;
 
         public ContextInfo(string name, string[] componentNames, Type[] componentTypes)
         {
             this.name = name;
             this.componentNames = componentNames;
-            this.componentTypes = componentTypes;
         }
     }
 
@@ -55,7 +53,6 @@ namespace Entitas
         }
 
         public int retainCount { get { return _owners.Count; } }
-        public HashSet<object> owners { get { return _owners; } }
 
         public void Retain(object owner)
         {
@@ -84,27 +81,15 @@ namespace Entitas
         event EntityEvent OnEntityReleased;
         event EntityEvent OnDestroyEntity;
 
-        int totalComponents { get; }
-        int creationIndex { get; }
         bool isEnabled { get; }
-        ContextInfo contextInfo { get; }
-        IAERC aerc { get; }
         int retainCount { get; }
 
         void Initialize(int creationIndex, int totalComponents, Stack<IComponent>[] componentPools, ContextInfo contextInfo, IAERC aerc);
         void Reactivate(int creationIndex);
 
-        void AddComponent(int index, IComponent component);
-        void RemoveComponent(int index);
-        void ReplaceComponent(int index, IComponent component);
         IComponent GetComponent(int index);
-        int[] GetComponentIndices();
-        bool HasComponent(int index);
         bool HasComponents(int[] indices);
         bool HasAnyComponent(int[] indices);
-        void RemoveAllComponents();
-        Stack<IComponent> GetComponentPool(int index);
-        T CreateComponent<T>(int index) where T : new();
 
         void Retain(object owner);
         void Release(object owner);
@@ -123,23 +108,17 @@ namespace Entitas
 
         int _creationIndex;
         bool _isEnabled;
-        int _totalComponents;
         IComponent[] _components;
         Stack<IComponent>[] _componentPools;
         ContextInfo _contextInfo;
         IAERC _aerc;
         int[] _indicesCache;
 
-        public int totalComponents { get { return _totalComponents; } }
-        public int creationIndex { get { return _creationIndex; } }
         public bool isEnabled { get { return _isEnabled; } }
-        public ContextInfo contextInfo { get { return _contextInfo; } }
-        public IAERC aerc { get { return _aerc; } }
         public int retainCount { get { return _aerc.retainCount; } }
 
         public void Initialize(int creationIndex, int totalComponents, Stack<IComponent>[] componentPools, ContextInfo contextInfo, IAERC aerc)
         {
-            _totalComponents = totalComponents;
             _components = new IComponent[totalComponents];
             _componentPools = componentPools;
             _contextInfo = contextInfo;

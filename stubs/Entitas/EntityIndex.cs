@@ -7,8 +7,6 @@ namespace Entitas
     public interface IEntityIndex
     {
         string name { get; }
-        void Activate();
-        void Deactivate();
     }
 
     public class PrimaryEntityIndex<TEntity, TKey> : IEntityIndex where TEntity : class, IEntity
@@ -43,17 +41,6 @@ namespace Entitas
                 var component = indices.Length == 1 ? entity.GetComponent(indices[0]) : null;
                 Add(entity, _getKey(entity, component));
             }
-        }
-
-        public void Deactivate()
-        {
-            _group.OnEntityAdded -= _onAdded;
-            _group.OnEntityRemoved -= _onRemoved;
-            foreach (var entity in _index.Values)
-            {
-                entity.Release(this);
-            }
-            _index.Clear();
         }
 
         public TEntity GetEntity(TKey key)

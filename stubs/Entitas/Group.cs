@@ -6,7 +6,6 @@ using System.Collections.Generic;
 namespace Entitas
 {
     public delegate void GroupChanged<TEntity>(IGroup<TEntity> group, TEntity entity, int index, IComponent component) where TEntity : class, IEntity;
-    public delegate void GroupUpdated<TEntity>(IGroup<TEntity> group, TEntity entity, int index, IComponent previousComponent, IComponent newComponent) where TEntity : class, IEntity;
 
     // A set that remembers insertion order (plain hash-set order would differ between clients).
     internal sealed class OrderedEntitySet<T> : IEnumerable<T>
@@ -81,13 +80,11 @@ namespace Entitas
     {
         event GroupChanged<TEntity> OnEntityAdded;
         event GroupChanged<TEntity> OnEntityRemoved;
-        event GroupUpdated<TEntity> OnEntityUpdated;
 
         IMatcher<TEntity> matcher { get; }
         void HandleEntitySilently(TEntity entity);
         GroupChanged<TEntity> HandleEntity(TEntity entity);
         void UpdateEntity(TEntity entity, int index, IComponent previousComponent, IComponent newComponent);
-        bool ContainsEntity(TEntity entity);
         TEntity[] GetEntities();
         List<TEntity> GetEntities(List<TEntity> buffer);
         TEntity GetSingleEntity();
@@ -97,7 +94,6 @@ namespace Entitas
     {
         public event GroupChanged<TEntity> OnEntityAdded;
         public event GroupChanged<TEntity> OnEntityRemoved;
-        public event GroupUpdated<TEntity> OnEntityUpdated;
 
         readonly IMatcher<TEntity> _matcher;
         readonly OrderedEntitySet<TEntity> _entities = new OrderedEntitySet<TEntity>();
@@ -134,14 +130,13 @@ namespace Entitas
             return RemoveSilently(entity) ? OnEntityRemoved : null;
         }
 
-        // A replaced component of a member is reported as removed, then added, then updated.
+        // A replaced component of a member is reported as removed, then added.
         public void UpdateEntity(TEntity entity, int index, IComponent previousComponent, IComponent newComponent)
         {
             if (_entities.Contains(entity))
             {
                 OnEntityRemoved?.Invoke(this, entity, index, previousComponent);
                 OnEntityAdded?.Invoke(this, entity, index, newComponent);
-                OnEntityUpdated?.Invoke(this, entity, index, previousComponent, newComponent);
             }
         }
 
@@ -163,11 +158,6 @@ namespace Entitas
             }
             _entitiesCache = null;
             return true;
-        }
-
-        public bool ContainsEntity(TEntity entity)
-        {
-            return _entities.Contains(entity);
         }
 
         // Cached snapshot; a new array is made after the next change, so a held array never changes under its holder.

@@ -12,27 +12,17 @@ namespace Entitas
         bool Matches(TEntity entity);
     }
 
-    public interface ICompoundMatcher<TEntity> : IMatcher<TEntity> where TEntity : class, IEntity
-    {
-        int[] allOfIndices { get; }
-        int[] anyOfIndices { get; }
-        int[] noneOfIndices { get; }
-    }
-
-    public interface INoneOfMatcher<TEntity> : ICompoundMatcher<TEntity> where TEntity : class, IEntity
+    public interface INoneOfMatcher<TEntity> : IMatcher<TEntity> where TEntity : class, IEntity
     {
     }
 
     public interface IAnyOfMatcher<TEntity> : INoneOfMatcher<TEntity> where TEntity : class, IEntity
     {
-        INoneOfMatcher<TEntity> NoneOf(params int[] indices);
         INoneOfMatcher<TEntity> NoneOf(params IMatcher<TEntity>[] matchers);
     }
 
     public interface IAllOfMatcher<TEntity> : IAnyOfMatcher<TEntity> where TEntity : class, IEntity
     {
-        IAnyOfMatcher<TEntity> AnyOf(params int[] indices);
-        IAnyOfMatcher<TEntity> AnyOf(params IMatcher<TEntity>[] matchers);
     }
 
     public class Matcher<TEntity> : IAllOfMatcher<TEntity> where TEntity : class, IEntity
@@ -59,9 +49,6 @@ namespace Entitas
             }
         }
 
-        public int[] allOfIndices { get { return _allOfIndices; } }
-        public int[] anyOfIndices { get { return _anyOfIndices; } }
-        public int[] noneOfIndices { get { return _noneOfIndices; } }
         public string[] componentNames { get { return _componentNames; } set { _componentNames = value; } }
 
         public static IAllOfMatcher<TEntity> AllOf(params int[] indices)
@@ -86,19 +73,6 @@ namespace Entitas
             var matcher = (Matcher<TEntity>)AnyOf(Merge(matchers));
             matcher.TakeNames(matchers);
             return matcher;
-        }
-
-        IAnyOfMatcher<TEntity> IAllOfMatcher<TEntity>.AnyOf(params int[] indices)
-        {
-            _anyOfIndices = Distinct(indices);
-            _indices = null;
-            return this;
-        }
-
-        IAnyOfMatcher<TEntity> IAllOfMatcher<TEntity>.AnyOf(params IMatcher<TEntity>[] matchers)
-        {
-            TakeNames(matchers);
-            return ((IAllOfMatcher<TEntity>)this).AnyOf(Merge(matchers));
         }
 
         public INoneOfMatcher<TEntity> NoneOf(params int[] indices)
@@ -219,8 +193,7 @@ namespace Entitas
     public enum GroupEvent : byte
     {
         Added,
-        Removed,
-        AddedOrRemoved
+        Removed
     }
 
     public struct TriggerOnEvent<TEntity> where TEntity : class, IEntity
@@ -245,11 +218,6 @@ namespace Entitas
         public static TriggerOnEvent<TEntity> Removed<TEntity>(this IMatcher<TEntity> matcher) where TEntity : class, IEntity
         {
             return new TriggerOnEvent<TEntity>(matcher, GroupEvent.Removed);
-        }
-
-        public static TriggerOnEvent<TEntity> AddedOrRemoved<TEntity>(this IMatcher<TEntity> matcher) where TEntity : class, IEntity
-        {
-            return new TriggerOnEvent<TEntity>(matcher, GroupEvent.AddedOrRemoved);
         }
     }
 }

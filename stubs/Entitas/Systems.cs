@@ -7,7 +7,6 @@ namespace Entitas
     public interface ICollector
     {
         int count { get; }
-        void Activate();
         void Deactivate();
         void ClearCollectedEntities();
     }
@@ -49,11 +48,11 @@ namespace Entitas
                 var groupEvent = _groupEvents[i];
                 group.OnEntityAdded -= _addEntity;
                 group.OnEntityRemoved -= _addEntity;
-                if (groupEvent == GroupEvent.Added || groupEvent == GroupEvent.AddedOrRemoved)
+                if (groupEvent == GroupEvent.Added)
                 {
                     group.OnEntityAdded += _addEntity;
                 }
-                if (groupEvent == GroupEvent.Removed || groupEvent == GroupEvent.AddedOrRemoved)
+                if (groupEvent == GroupEvent.Removed)
                 {
                     group.OnEntityRemoved += _addEntity;
                 }
@@ -119,7 +118,6 @@ namespace Entitas
 
     public interface IReactiveSystem : IExecuteSystem
     {
-        void Activate();
         void Deactivate();
         void Clear();
     }
@@ -135,19 +133,9 @@ namespace Entitas
             _collector = GetTrigger(context);
         }
 
-        protected ReactiveSystem(ICollector<TEntity> collector)
-        {
-            _collector = collector;
-        }
-
         protected abstract ICollector<TEntity> GetTrigger(IContext<TEntity> context);
         protected abstract bool Filter(TEntity entity);
         protected abstract void Execute(List<TEntity> entities);
-
-        public void Activate()
-        {
-            _collector.Activate();
-        }
 
         public void Deactivate()
         {
@@ -259,15 +247,6 @@ namespace Entitas
             }
         }
 
-        public void ActivateReactiveSystems()
-        {
-            foreach (var system in _executeSystems)
-            {
-                (system as IReactiveSystem)?.Activate();
-                (system as Systems)?.ActivateReactiveSystems();
-            }
-        }
-
         public void DeactivateReactiveSystems()
         {
             foreach (var system in _executeSystems)
@@ -292,10 +271,6 @@ namespace Entitas
 public class Feature : Entitas.Systems
 {
     public Feature()
-    {
-    }
-
-    public Feature(string name)
     {
     }
 }

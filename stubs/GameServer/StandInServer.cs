@@ -29,11 +29,6 @@ namespace GameServer
 
         public int Port { get; }
 
-        public bool IsRunning
-        {
-            get { return _listener != null; }
-        }
-
         /// <summary>Starts listening; false if the port is taken (or already started).</summary>
         public bool Start()
         {

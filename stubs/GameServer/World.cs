@@ -90,9 +90,6 @@ namespace GameServer
                 case CSFrame m: Frame(c, m); break;
                 case CSEndBattle m: EndBattle(c, m); break;
                 case CSDataSync m: DataSync(c, m); break;
-                case CSBattleStatistic m:
-                    Log.Line("battle statistic from " + c.Id + ": " + (m.Data == null ? 0 : m.Data.Count) + " entries (no reply)");
-                    break;
                 case SCExitBattle _:
                     // Sent by the client as a request (ExitBattleCommand); it has no reply.
                     if (u != null)

@@ -35,10 +35,7 @@ namespace Aliyun.OSS
     {
         public OssClient(string endpoint, string accessKeyId, string accessKeySecret)
         {
-            Endpoint = endpoint;
         }
-
-        public string Endpoint { get; }
 
         public static string RootDirectory
         {

@@ -16,11 +16,6 @@ namespace EZObjectPools
 
         public GameObject Template { get; }
 
-        public int AvailableCount
-        {
-            get { return _available.Count; }
-        }
-
         public GameObject TryGetNextObject(Vector3 position, Quaternion rotation)
         {
             PooledObject pooled = null;

@@ -11,29 +11,6 @@ namespace FarseerPhysics.Common
     {
         public T Item0;
         public T Item1;
-
-        public T this[int index]
-        {
-            get
-            {
-                return index == 0 ? Item0 : index == 1 ? Item1 : throw new IndexOutOfRangeException();
-            }
-            set
-            {
-                if (index == 0)
-                {
-                    Item0 = value;
-                }
-                else if (index == 1)
-                {
-                    Item1 = value;
-                }
-                else
-                {
-                    throw new IndexOutOfRangeException();
-                }
-            }
-        }
     }
 
     public class Vertices : List<Vector2>
@@ -78,23 +55,15 @@ namespace FarseerPhysics.Dynamics
     public enum BodyType
     {
         Static,
-        Kinematic,
         Dynamic
     }
 
     [Flags]
     public enum Category
     {
-        None = 0,
         All = int.MaxValue,
         Cat1 = 1,
-        Cat2 = 2,
-        Cat3 = 4,
-        Cat4 = 8,
-        Cat5 = 16,
-        Cat6 = 32,
-        Cat7 = 64,
-        Cat8 = 128
+        Cat2 = 2
     }
 
     public delegate bool OnCollisionEventHandler(Fixture fixtureA, Fixture fixtureB, Contact contact);
@@ -171,7 +140,7 @@ namespace FarseerPhysics.Dynamics
             var points = new FixedArray2<Vector2>();
             points.Item0 = Support(pb, -normal);
             points.Item1 = Support(pa, normal);
-            var contact = new Contact(fa, fb, normal, points, depth);
+            var contact = new Contact(normal, points);
             bool keep = fa.Body.RaiseCollision(fa, fb, contact);
             keep &= fb.Body.RaiseCollision(fb, fa, contact);
             if (!keep)
@@ -272,7 +241,6 @@ namespace FarseerPhysics.Dynamics
 
         public Body(World world, Vector2 position = new Vector2(), float rotation = 0, BodyType bodyType = BodyType.Static, object userData = null)
         {
-            World = world;
             Position = position;
             Rotation = rotation;
             BodyType = bodyType;
@@ -281,7 +249,6 @@ namespace FarseerPhysics.Dynamics
             world.AddBody(this);
         }
 
-        public World World { get; }
         public Vector2 Position { get; set; }
         public float Rotation { get; set; }
         public BodyType BodyType { get; set; }
@@ -394,20 +361,13 @@ namespace FarseerPhysics.Dynamics.Contacts
         private readonly Vector2 _normal;
         private readonly FixedArray2<Vector2> _points;
 
-        public Contact(Fixture fixtureA, Fixture fixtureB, Vector2 normal, FixedArray2<Vector2> points, float depth)
+        public Contact(Vector2 normal, FixedArray2<Vector2> points)
         {
-            FixtureA = fixtureA;
-            FixtureB = fixtureB;
             _normal = normal;
             _points = points;
-            Depth = depth;
         }
 
-        public Fixture FixtureA { get; }
-        public Fixture FixtureB { get; }
-        public float Depth { get; }
-
-        // Normal from FixtureA towards FixtureB; points are the deepest corners of each side.
+        // Normal from the pair's first fixture towards its second; points are the deepest corners of each side.
         public void GetWorldManifold(out Vector2 normal, out FixedArray2<Vector2> points)
         {
             normal = _normal;

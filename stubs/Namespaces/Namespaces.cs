@@ -123,7 +123,3 @@ namespace WELRARIO.Network
 namespace WELRARIO.Res
 {
 }
-
-namespace WELRARIO.Log
-{
-}

@@ -8,8 +8,6 @@ namespace PureMVC.Interfaces
     {
         string Name { get; }
         object Body { get; set; }
-        string Type { get; set; }
-        string ToString();
     }
 
     public interface INotifier
@@ -25,7 +23,6 @@ namespace PureMVC.Interfaces
     public interface IMediator : INotifier
     {
         string MediatorName { get; }
-        object ViewComponent { get; set; }
         IList<string> ListNotificationInterests();
         void HandleNotification(INotification notification);
         void OnRegister();
@@ -44,11 +41,9 @@ namespace PureMVC.Interfaces
     {
         void RegisterCommand(string notificationName, Type commandType);
         void RemoveCommand(string notificationName);
-        bool HasCommand(string notificationName);
         void RegisterProxy(IProxy proxy);
         IProxy RetrieveProxy(string proxyName);
         IProxy RemoveProxy(string proxyName);
-        bool HasProxy(string proxyName);
         void RegisterMediator(IMediator mediator);
         IMediator RetrieveMediator(string mediatorName);
         IMediator RemoveMediator(string mediatorName);

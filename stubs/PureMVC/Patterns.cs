@@ -93,11 +93,6 @@ namespace PureMVC.Patterns
             }
         }
 
-        public virtual bool HasCommand(string notificationName)
-        {
-            return _commands.ContainsKey(notificationName);
-        }
-
         private void ExecuteCommand(INotification notification)
         {
             Type commandType;
@@ -129,11 +124,6 @@ namespace PureMVC.Patterns
                 proxy.OnRemove();
             }
             return proxy;
-        }
-
-        public virtual bool HasProxy(string proxyName)
-        {
-            return _proxies.ContainsKey(proxyName);
         }
 
         public virtual void RegisterMediator(IMediator mediator)
@@ -259,23 +249,15 @@ namespace PureMVC.Patterns
         public const string NAME = "Mediator";
 
         protected string m_mediatorName;
-        protected object m_viewComponent;
 
         public Mediator(string mediatorName, object viewComponent = null)
         {
             m_mediatorName = mediatorName ?? NAME;
-            m_viewComponent = viewComponent;
         }
 
         public virtual string MediatorName
         {
             get { return m_mediatorName; }
-        }
-
-        public virtual object ViewComponent
-        {
-            get { return m_viewComponent; }
-            set { m_viewComponent = value; }
         }
 
         public virtual IList<string> ListNotificationInterests()

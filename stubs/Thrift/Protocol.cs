@@ -7,15 +7,7 @@ namespace Thrift
 {
     public class TException : Exception
     {
-        public TException()
-        {
-        }
-
         public TException(string message) : base(message)
-        {
-        }
-
-        public TException(string message, Exception inner) : base(message, inner)
         {
         }
     }
@@ -36,7 +28,6 @@ namespace Thrift.Protocol
     public enum TType : byte
     {
         Stop = 0,
-        Void = 1,
         Bool = 2,
         Byte = 3,
         Double = 4,
@@ -52,13 +43,6 @@ namespace Thrift.Protocol
 
     public struct TField
     {
-        public TField(string name, TType type, short id)
-        {
-            Name = name;
-            Type = type;
-            ID = id;
-        }
-
         public string Name { get; set; }
         public TType Type { get; set; }
         public short ID { get; set; }
@@ -88,12 +72,6 @@ namespace Thrift.Protocol
 
     public struct TSet
     {
-        public TSet(TType elementType, int count)
-        {
-            ElementType = elementType;
-            Count = count;
-        }
-
         public TType ElementType { get; set; }
         public int Count { get; set; }
     }
@@ -114,28 +92,16 @@ namespace Thrift.Protocol
 
     public class TProtocolException : TException
     {
-        public const int UNKNOWN = 0;
         public const int INVALID_DATA = 1;
         public const int NEGATIVE_SIZE = 2;
-        public const int SIZE_LIMIT = 3;
-        public const int BAD_VERSION = 4;
-        public const int NOT_IMPLEMENTED = 5;
         public const int DEPTH_LIMIT = 6;
-
-        protected int type_ = UNKNOWN;
 
         public TProtocolException(int type, string message = null) : base(message)
         {
-            type_ = type;
-        }
-
-        public int getType()
-        {
-            return type_;
         }
     }
 
-    public abstract class TProtocol : IDisposable
+    public abstract class TProtocol
     {
         public const int DEFAULT_RECURSION_DEPTH = 64;
 
@@ -146,17 +112,6 @@ namespace Thrift.Protocol
         protected TProtocol(TTransport trans)
         {
             this.trans = trans;
-        }
-
-        public TTransport Transport
-        {
-            get { return trans; }
-        }
-
-        public int RecursionLimit
-        {
-            get { return recursionLimit; }
-            set { recursionLimit = value; }
         }
 
         public void IncrementRecursionDepth()
@@ -173,11 +128,6 @@ namespace Thrift.Protocol
             recursionDepth--;
         }
 
-        public void Dispose()
-        {
-            trans?.Dispose();
-        }
-
         public abstract void WriteStructBegin(TStruct struc);
         public abstract void WriteStructEnd();
         public abstract void WriteFieldBegin(TField field);
@@ -187,8 +137,6 @@ namespace Thrift.Protocol
         public abstract void WriteMapEnd();
         public abstract void WriteListBegin(TList list);
         public abstract void WriteListEnd();
-        public abstract void WriteSetBegin(TSet set);
-        public abstract void WriteSetEnd();
         public abstract void WriteBool(bool b);
         public abstract void WriteByte(sbyte b);
         public abstract void WriteI16(short i16);

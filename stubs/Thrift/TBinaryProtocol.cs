@@ -56,16 +56,6 @@ namespace Thrift.Protocol
         {
         }
 
-        public override void WriteSetBegin(TSet set)
-        {
-            WriteByte((sbyte)set.ElementType);
-            WriteI32(set.Count);
-        }
-
-        public override void WriteSetEnd()
-        {
-        }
-
         public override void WriteBool(bool b)
         {
             WriteByte(b ? (sbyte)1 : (sbyte)0);
