@@ -80,6 +80,14 @@ namespace Framework.DataTable
 {
 }
 
+namespace Framework.Protocol
+{
+}
+
+namespace DrariRia
+{
+}
+
 namespace FSDataCenter
 {
 }

@@ -11,19 +11,10 @@ namespace PureMVC.Patterns
         {
             Name = name;
             Body = body;
-            Type = type;
         }
 
         public string Name { get; }
         public object Body { get; set; }
-        public string Type { get; set; }
-
-        public override string ToString()
-        {
-            return "Notification Name: " + Name
-                + "\nBody:" + (Body == null ? "null" : Body.ToString())
-                + "\nType:" + (Type ?? "null");
-        }
     }
 
     // One process-wide facade. Observers of a notification run in the order they were added
