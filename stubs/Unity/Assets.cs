@@ -26,10 +26,7 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
         }
-
-        public int depth { get; set; }
     }
 
     public class Sprite : Object
@@ -38,13 +35,11 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture == null ? "" : texture.name };
+            return new Sprite { rect = rect, name = texture == null ? "" : texture.name };
         }
 
         // A blank sprite of 100x100 pixels.
