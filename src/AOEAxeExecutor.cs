@@ -18,8 +18,8 @@ public class AOEAxeExecutor : BuffExecutor
         GameEntity owner = buff.target.value;
         owner.isAOEAxe = true;
         
-		// Unlike the other checks, this one reads owner.owner without testing hasOwner first.
-		if(owner.isCharacter && owner.owner.value.isLocal)
+		// Like the other checks, this one tests hasOwner before reading owner.owner.
+		if(owner.isCharacter && owner.hasOwner && owner.owner.value.isLocal)
         {
         	AppFacade.SendNotification("Battle_Change_Axe_Color", true);
             AppFacade.SendNotification("Battle_Add_Buff", GetBuffType());           
@@ -31,7 +31,7 @@ public class AOEAxeExecutor : BuffExecutor
         GameEntity owner = buff.target.value;
         owner.isAOEAxe = false;
         
-		if(owner.isCharacter && owner.owner.value.isLocal)
+		if(owner.isCharacter && owner.hasOwner && owner.owner.value.isLocal)
         {
         	AppFacade.SendNotification("Battle_Change_Axe_Color", false);
         }
