@@ -23,8 +23,8 @@ public class AccelerateCDExecutor : BuffExecutor
         owner.isAccelerateCD = true;
         if(owner.isCharacter)
         {
-        	// The ratio is multiplied, so re-adding the buff compounds it. For example, 1 × 0.5 ×
-        	// 0.5 gives 0.25.
+        	// The ratio is multiplied; OnRemove sets it back to 1, so re-adding the buff does not
+        	// compound it.
         	owner.turboConsumeManaRadio.value *= _mapStruct.TurboRatio;
         }
         if (owner.isCharacter && owner.hasOwner && owner.owner.value.isLocal)
@@ -38,9 +38,9 @@ public class AccelerateCDExecutor : BuffExecutor
     {
         GameEntity owner = buff.target.value;
         owner.isAccelerateCD = false;
-        // The ratio goes back to 1 only when the buff has run its full time. If it is removed
-        // early, the ratio stays changed.
-        if (owner.isCharacter && buff.duration.value - buff.time.value <= 0)
+        // The ratio goes back to 1 whenever the buff is removed, whether or not it has run its
+        // full time.
+        if (owner.isCharacter)
         {
         	owner.turboConsumeManaRadio.value = 1;
         }
