@@ -120,9 +120,10 @@ public class BuffService : Service
             }
             else
             {
-                // An already expired buff of this type gets its time reset to 0 and is kept. No
-                // new entity is created.
+                // An already expired buff of this type gets its time reset to 0, its expired flag
+                // cleared, and is kept. No new entity is created.
                 _buff.ReplaceTime(0);
+                _buff.isExpired = false;
                 return;
             }
         }
