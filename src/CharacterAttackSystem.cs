@@ -131,8 +131,8 @@ public class CharacterAttackSystem : ReactiveSystem<GameEntity>
             }
         }
 
-        // targetList can still hold players from the PVP pass, so the next loop reads creep
-        // components on those players too.
+        // targetList can still hold players from the PVP pass; the next loop skips them and
+        // only reads creep components on creeps.
         if (targetList.Count == 0 && maxTarget != null)
         {
             targetList.Add(maxTarget);
@@ -142,6 +142,9 @@ public class CharacterAttackSystem : ReactiveSystem<GameEntity>
 
         for (int i = 0; i < targetList.Count; i++)
         {
+            if (targetList[i].isCharacter)
+                continue;
+
             // A creep that is fleeing back and still inside its stop time dies at once and gives
             // counterEnergy.
             if (targetList[i].creepStatus.value == CreepStatus.Fansha && targetList[i].runawayStopTime.value > 0)
