@@ -58,7 +58,7 @@ public class CharacterDelayAttackSystem : IExecuteSystem
             {
                 GameEntity otherPlayer = _buff[j];
 
-                if (otherPlayer.isDead)
+                if (otherPlayer.isDead || !otherPlayer.hasAxeDelayAttack)
                     continue;
 
                 FishRun.AxeDelayAttackComponent otherDelayAttack = otherPlayer.axeDelayAttack;
