@@ -79,7 +79,7 @@ public class CreepBrownianState : CreepAIState
                 _services.PropertyService.CreepManaChange(creep, npc.energyRecover * LockStepConst.OptimizeFixedTime);
             }
 
-            if (creep.creepStatus.value == CreepStatus.Taopao && creep.target.value != null && !creep.target.value.isDead)
+            if (creep.creepStatus.value == CreepStatus.Taopao && creep.hasTarget && creep.target.value != null && !creep.target.value.isDead)
             {
                 // 追击速度变化
                 float distance = Vector3.Distance(creep.position.value, creep.target.value.position.value);
