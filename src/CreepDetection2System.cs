@@ -44,7 +44,7 @@ public sealed class CreepDetection2System : IExecuteSystem
             return;
         }
         ExeTime = Limit;
-        foreach (var creep in _creeps)
+        foreach (var creep in _creeps.GetEntities())
         {
             if (creep.isDead)
                 continue;
