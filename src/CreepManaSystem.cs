@@ -82,11 +82,11 @@ public class CreepManaSystem : ReactiveSystem<GameEntity>
                     {
                         if (e.hasEffectContainer)
                         {
-                            if (e.effectContainer.effects.ContainsKey(effectList[0]))
+                            if (!e.hasEffectRemoveByName && e.effectContainer.effects.ContainsKey(effectList[0]))
                             {
                                 e.AddEffectRemoveByName(effectList[0]);
                             }
-                            if (e.effectContainer.effects.ContainsKey(effectList[1]))
+                            if (!e.hasEffectRemoveByName && e.effectContainer.effects.ContainsKey(effectList[1]))
                             {
                                 e.AddEffectRemoveByName(effectList[1]);
                             }
