@@ -41,11 +41,16 @@ public sealed class CreepRunawaySystem : IExecuteSystem {
 
                     FishRun.Utils.BattleUtils.ReplaceAinmatorMotion(e, FishRun.AnimatorMotionType.Roll, false);        
                     // The stop phase starts as soon as the roll ends. If runawayStopTime is zero
-                    // the creep skips the stand pose and the else branch is never entered.
+                    // the creep skips the stand pose and its counter state is reset at once.
                     e.ReplaceRunawayStopTime(npcStruct.runawayStopTime);
 
                     if(npcStruct.runawayStopTime > 0) {
                         FishRun.Utils.BattleUtils.ReplaceAinmatorMotion(e, FishRun.AnimatorMotionType.Stand, true);
+                    } else {
+                        e.ReplaceConterID(0);
+                        e.ReplaceConterMana(0);
+                        e.ReplaceMana(npcStruct.priEnergy);
+                        e.ReplaceCreepStatus(CreepStatus.Manyou);
                     }
                 }
             }
