@@ -163,6 +163,7 @@ public class CreepTarget2System : IExecuteSystem
                         // dodges sideways at a random angle instead of running straight away.
                         if (minDist < range && Vector2.Dot(creep.facing.value.normalized, targetPlayer.facing.value.normalized) > npcStruct.NPCSyncAngle)
                         {
+                            creep.moveDir.value = new Vector3(-dir.x, dir.y, -dir.z);
                             RandomAngle(creep, npcStruct);
                         }
                         else
@@ -244,7 +245,7 @@ public class CreepTarget2System : IExecuteSystem
         randomD *= Mathf.Pow(-1, randomSign);
 
         creep.ReplaceTime(npcStruct.NPCEscapeTime);
-        creep.moveDir.value = new Vector3(Mathf.Cos(randomD * Mathf.Deg2Rad), 0, Mathf.Sin(randomD * Mathf.Deg2Rad));
+        creep.moveDir.value = Quaternion.Euler(0, randomD, 0) * creep.moveDir.value;
     }
 
     private void ReplaceCreepStatus(GameEntity creep, CreepStatus creepStatus)
