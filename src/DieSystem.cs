@@ -39,14 +39,15 @@ public class DieSystem : ReactiveSystem<GameEntity> {
                         battleProxy.SetScore(e.owner.value.playerId.value, e.mana.value);
                     }
 
-                    // Reads owner outside the hasOwner check, so a character without an owner
-                    // throws here.
-                    var Playeralive = new PlayerAliveVO() {
-                        playerId = e.owner.value.playerId.value,
-                        isAlive = false
-                    };
+                    // Reads owner only when the character has one.
+                    if (e.hasOwner) {
+                        var Playeralive = new PlayerAliveVO() {
+                            playerId = e.owner.value.playerId.value,
+                            isAlive = false
+                        };
 
-                    AppFacade.SendNotification("Battle.PlayerAliveStatus", Playeralive);
+                        AppFacade.SendNotification("Battle.PlayerAliveStatus", Playeralive);
+                    }
 
                     BattleUtils.ReplaceAinmatorMotion(e, AnimatorMotionType.Die, true);
                     continue;
