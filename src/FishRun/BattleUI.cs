@@ -333,7 +333,11 @@ namespace FishRun
         public void StopBloodShake()
         {
             if (shakeHandle != null)
+            {
                 StopCoroutine(shakeHandle);
+                shakeHandle = null;
+                bloodShake.gameObject.SetActive(false);
+            }
         }
 
         public void Clear()
@@ -588,6 +592,10 @@ namespace FishRun
                 // Fades out over two seconds, e.g. 0.5 s left gives alpha 0.25.
                 hud.SetA(Mathf.Lerp(0, 1f, time / 2f));
                 yield return 0;
+
+                // Clear empties curText; a number no longer in it has been destroyed.
+                if (!curText.Contains(hud))
+                    yield break;
             }
 
             hud.Show(false);
