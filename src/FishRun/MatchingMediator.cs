@@ -48,13 +48,14 @@ namespace FishRun
 				"Room.CancelMatchingFailed",
 				"Battle.StartBattleSuccess",
 			   "Room.MatchingSuccess",
+				"Room.MatchingFailed",
 			};
 		}
 
 		public override void HandleNotification(INotification notification)
 		{
-			// "Room.MatchingFailed" is handled below but is not listed in
-			// ListNotificationInterests, so that branch is never reached.
+			// "Room.MatchingFailed" is handled below and is listed in
+			// ListNotificationInterests, so that branch is reached.
 			if (notification.Name == "Room.MatchingSuccess") {
 				Debug.Log(" Matching  battle succes");
 				var data = notification.Body as SCQuickMatch;
