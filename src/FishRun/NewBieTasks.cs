@@ -338,7 +338,7 @@ namespace FishRun
                     }
                     // A character already above level 1 skips straight to the next step. Otherwise
                     // a fallback timer is armed.
-                    if (player.level.value > 1)
+                    if (player != null && player.level.value > 1)
                     {
                         Singleton<NewBieController>.Instance.MoveToNextNewBieStep(_config.NextId[0]);
                     }
