@@ -104,7 +104,7 @@ namespace FishRun
             _ui.SetRoomId(proxy.RoomId);
             _ui.SetIsMaster(proxy.isMaster());
             // Compares user ids to mark the local player's entry.
-            var selfId = proxy.GetLocalPlayer().UserId;
+            var selfId = proxy.GetLocalPlayer()?.UserId;
             _ui.ClearItems();
             foreach (var player in proxy.GetPlayerList())
             {
