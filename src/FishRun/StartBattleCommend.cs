@@ -63,7 +63,7 @@ namespace FishRun
         public override void Execute(INotification notification)
         {
             Debug.Log("exit battle");
-            var p = new SCExitBattle();
+            var p = new CSExitBattle();
             NetworkManager.Instance.SendMsgToServer(p);
         }
     }

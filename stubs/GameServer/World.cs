@@ -90,8 +90,8 @@ namespace GameServer
                 case CSFrame m: Frame(c, m); break;
                 case CSEndBattle m: EndBattle(c, m); break;
                 case CSDataSync m: DataSync(c, m); break;
-                case SCExitBattle _:
-                    // Sent by the client as a request (ExitBattleCommand); it has no reply.
+                case CSExitBattle _:
+                    // Sent by ExitBattleCommand; it has no reply.
                     if (u != null)
                     {
                         LeaveBattle(u);

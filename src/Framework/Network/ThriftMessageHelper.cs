@@ -69,9 +69,8 @@ namespace Framework.Network
                 Pair<CSFrame, SCFrame>(21, ServerMessage.S_FRAME);
                 Pair<CSEndBattle, SCEndBattle>(23, ServerMessage.S_ENDBATTLE);
                 Pair<CSReacquireRoomData, SCReacquireRoomData>(45, ServerMessage.S_REACQUIREROOMDATA);
-                // ExitBattleCommand sends SCExitBattle to the server, so despite its name it is a
-                // request, with no reply.
-                Request<SCExitBattle>(47);
+                // ExitBattleCommand sends CSExitBattle; it has no reply.
+                Request<CSExitBattle>(47);
                 Pair<CSDataSync, SCDataSyncError>(49, ServerMessage.S_DATASYNCERROR);
                 Request<CSBattleStatistic>(53);
 

@@ -11,10 +11,10 @@ using System.Text;
 namespace AutoGen
 {
   [Serializable]
-  public class SCExitBattle : Thrift.Protocol.TBase
+  public class CSExitBattle : Thrift.Protocol.TBase
   {
 
-    public SCExitBattle() {
+    public CSExitBattle() {
     }
 
     public void Read (Thrift.Protocol.TProtocol iprot)
@@ -50,7 +50,7 @@ namespace AutoGen
       oprot.IncrementRecursionDepth();
       try
       {
-        Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("SCExitBattle");
+        Thrift.Protocol.TStruct struc = new Thrift.Protocol.TStruct("CSExitBattle");
         oprot.WriteStructBegin(struc);
         oprot.WriteFieldStop();
         oprot.WriteStructEnd();
@@ -62,7 +62,7 @@ namespace AutoGen
     }
 
     public override string ToString() {
-      StringBuilder __sb = new StringBuilder("SCExitBattle(");
+      StringBuilder __sb = new StringBuilder("CSExitBattle(");
       __sb.Append(")");
       return __sb.ToString();
     }
