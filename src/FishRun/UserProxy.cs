@@ -64,6 +64,24 @@ namespace FishRun
         public bool IsOpenGameQulity { get { return isOpenGameQuality; } set { isOpenGameQuality = value; } }
         public int ModelId { get { return userData.PlayerData.ModelId; } set { userData.PlayerData.ModelId = value; } }
 
+        private int CountMetThresholds(int curScore)
+        {
+            int level = 0;
+            PlayerParagraphConfigTable paragraphConfigTable = Singleton<ConfigManager>.Instance.TryGetConfig<PlayerParagraphConfigTable>();
+            foreach (KeyValuePair<int, PlayerParagraphConfig> kv in paragraphConfigTable.Table)
+            {
+                foreach (int i in kv.Value.Data)
+                {
+                    if (curScore < i)
+                    {
+                        return level;
+                    }
+                    level++;
+                }
+            }
+            return level;
+        }
+
         /// <summary>
         /// Builds the tier display for a score. Returns null when no tier config matches the score.
         /// Data holds the ascending star thresholds of the matched tier.
@@ -91,7 +109,7 @@ namespace FishRun
             else if (curScore >= config.Data[config.Data.Count - 1])
             {
                 vo.activeStarCount = config.Data.Count;
-                vo.level = int.MaxValue;
+                vo.level = vo.isMaxLevel ? int.MaxValue : CountMetThresholds(curScore);
             }
             else
             {
