@@ -108,6 +108,10 @@ namespace Framework.Network
         protected void SetState(ConnectionState state)
         {
             _state = state;
+            if (state != ConnectionState.Connecting)
+            {
+                _lastTime = DateTime.MinValue;
+            }
             // Only Connected and DisConnected are also announced through the message queue. Other
             // states are set silently.
             switch (state)
