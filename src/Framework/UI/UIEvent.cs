@@ -154,7 +154,7 @@ namespace Framework.UI
 
         public override void OnPointerEnter(PointerEventData eventData)
         {
-            GameObject obj = eventData.pointerPressRaycast.gameObject;
+            GameObject obj = eventData.pointerCurrentRaycast.gameObject;
             if (obj != gameObject && strict)
             {
                 return;
@@ -296,44 +296,58 @@ namespace Framework.UI
             EventSystem.current.SetSelectedGameObject(obj, eventData);
         }
 
+        private static bool forwarding;
+
         void ThroughEvent(PointerEventData eventData, PointerType type)
         {
-            // Allocates a new list on every forwarded event.
-            List<RaycastResult> list = new List<RaycastResult>();
-            EventSystem.current.RaycastAll(eventData, list);
-            foreach (var item in list)
+            if (forwarding)
             {
-                // Skips itself, because calling its own handler with blockEvent false would
-                // forward again and recurse without end.
-                if (item.gameObject == gameObject)
+                return;
+            }
+            forwarding = true;
+            try
+            {
+                // Allocates a new list on every forwarded event.
+                List<RaycastResult> list = new List<RaycastResult>();
+                EventSystem.current.RaycastAll(eventData, list);
+                foreach (var item in list)
                 {
-                    continue;
+                    // Skips itself, because calling its own handler with blockEvent false would
+                    // forward again and recurse without end.
+                    if (item.gameObject == gameObject)
+                    {
+                        continue;
+                    }
+                    // Only the first handler component on each object is checked. An object whose
+                    // first handler lacks the matching interface receives nothing.
+                    IEventSystemHandler ev = item.gameObject.GetComponent<IEventSystemHandler>();
+                    if (ev != null)
+                    {
+                        if (type == PointerType.CLICK && ev is IPointerClickHandler)
+                        {
+                            (ev as IPointerClickHandler).OnPointerClick(eventData);
+                        }
+
+                        if (type == PointerType.DOWN && ev is IPointerDownHandler)
+                        {
+                            (ev as IPointerDownHandler).OnPointerDown(eventData);
+                        }
+
+                        if (type == PointerType.UP && ev is IPointerUpHandler)
+                        {
+                            (ev as IPointerUpHandler).OnPointerUp(eventData);
+                        }
+
+                        if (type == PointerType.DRAG && ev is IDragHandler)
+                        {
+                            (ev as IDragHandler).OnDrag(eventData);
+                        }
+                    }
                 }
-                // Only the first handler component on each object is checked. An object whose
-                // first handler lacks the matching interface receives nothing.
-                IEventSystemHandler ev = item.gameObject.GetComponent<IEventSystemHandler>();
-                if (ev != null)
-                {
-                    if (type == PointerType.CLICK && ev is IPointerClickHandler)
-                    {
-                        (ev as IPointerClickHandler).OnPointerClick(eventData);
-                    }
-
-                    if (type == PointerType.DOWN && ev is IPointerDownHandler)
-                    {
-                        (ev as IPointerDownHandler).OnPointerDown(eventData);
-                    }
-
-                    if (type == PointerType.UP && ev is IPointerUpHandler)
-                    {
-                        (ev as IPointerUpHandler).OnPointerUp(eventData);
-                    }
-
-                    if (type == PointerType.DRAG && ev is IDragHandler)
-                    {
-                        (ev as IDragHandler).OnDrag(eventData);
-                    }
-                }
+            }
+            finally
+            {
+                forwarding = false;
             }
         }
 
