@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -52,29 +53,29 @@ public class MapConfig : ConfigBase
         {
             info = new MapStruct();
             info.sceneId = contents[i++];
-            info.sceneL = Convert.ToSingle(contents[i++]);
-            info.sceneW = Convert.ToSingle(contents[i++]);
-            info.camY = Convert.ToSingle(contents[i++]);
-            info.camZ = Convert.ToSingle(contents[i++]);
-            info.camAngle = Convert.ToSingle(contents[i++]);
-            info.nearFOV = Convert.ToSingle(contents[i++]);
-            info.farFOV = Convert.ToSingle(contents[i++]);
+            info.sceneL = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.sceneW = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.camY = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.camZ = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.camAngle = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.nearFOV = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.farFOV = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             info.trapNum = Convert.ToInt32(contents[i++]);
-            info.trapL = Convert.ToSingle(contents[i++]);
-            info.trapW = Convert.ToSingle(contents[i++]);
-            info.trapDelayTime = Convert.ToSingle(contents[i++]);
-            info.trapRebornTime = Convert.ToSingle(contents[i++]);
+            info.trapL = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.trapW = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.trapDelayTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.trapRebornTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             info.energyItemNum = Convert.ToInt32(contents[i++]);
             // These energy item times are read as integers, so a value like "1.5" throws.
             info.energyItemDeathTime = Convert.ToInt32(contents[i++]);
             info.energyItemRefreshTime = Convert.ToInt32(contents[i++]);
             info.TurboMana = Convert.ToInt32(contents[i++]);
             info.TurboConsumeMana = Convert.ToInt32(contents[i++]);
-            info.TurboSpeed = Convert.ToSingle(contents[i++]);
-            info.TurboCD = Convert.ToSingle(contents[i++]);
-            info.TurboKeepTime = Convert.ToSingle(contents[i++]);
-            info.SpeedUp = Convert.ToSingle(contents[i++]);
-            info.TurboRatio = Convert.ToSingle(contents[i++]);
+            info.TurboSpeed = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.TurboCD = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.TurboKeepTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.SpeedUp = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.TurboRatio = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
 
             // On a duplicate sceneId the first row wins, and the later one is only logged.
             if (mapDictionary.ContainsKey(info.sceneId))
