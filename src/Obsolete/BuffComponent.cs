@@ -24,13 +24,17 @@ namespace Obsolete
         public void Update(float deltaTime)
         {
             // Buffs update in list order, and null entries are skipped.
-            foreach (var v in m_buffs)
+            for (int i = 0; i < m_buffs.Count; i++)
             {
+                var v = m_buffs[i];
                 if (v != null)
                 {
                     if (v.isExpired())
                     {
                         ReleaseBuff(v);
+                        m_buffs.RemoveAt(i);
+                        i--;
+                        continue;
                     }
 
                     v.Update(deltaTime);
