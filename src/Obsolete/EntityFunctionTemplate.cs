@@ -20,7 +20,7 @@ namespace Obsolete
                 // centre until the radii just touch. Example: radii 1 and 1 at distance 1.5 moves
                 // it 0.5 further away. The other entity is not moved.
                 float diff = entityObject.boundingRadius + entity.boundingRadius - dist;
-                if (diff >= 0)
+                if (diff >= 0 && dist > 0)
                 {
                     //move the entity a distance away equivalent to the amount of overlap.
                     entity.position += (dir / dist) * diff;
