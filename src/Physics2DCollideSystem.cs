@@ -22,8 +22,8 @@ public class Physics2DCollideSystem : IExecuteSystem
     /// </summary>
     private RaycastHit2D[] _results = new RaycastHit2D[4];
     /// <summary>
-    /// Each pairing adds two entries, so this array holds at most ten pairings per frame. An
-    /// eleventh would overflow it.
+    /// Each pairing adds two entries. The array starts with room for ten pairings per frame and
+    /// grows when more are needed.
     /// </summary>
     private GameEntity[] _processedEntities = new GameEntity[20];
 
@@ -74,6 +74,11 @@ public class Physics2DCollideSystem : IExecuteSystem
                     }
 
                     AddForce(playerEntity, invalidOther, hitData);
+
+                    if (_count + 2 > _processedEntities.Length)
+                    {
+                        System.Array.Resize(ref _processedEntities, _processedEntities.Length * 2);
+                    }
 
                     _processedEntities[_count++] = playerEntity;
                     _processedEntities[_count++] = invalidOther;
