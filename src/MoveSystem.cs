@@ -61,9 +61,9 @@ public class MoveSystem : IExecuteSystem
     {
         var hitDir = entity.hitDir.value;
 
-        // hitDir already holds speed times direction, so only the fixed step is applied here. A
-        // hitDir of (4, 0) with a step of 0.05 moves 0.2 units.
-        var newMovement = (Vector3)hitDir * LockStepConst.fixedTime;
+        // hitDir already holds speed times direction on the ground plane (x, z), so only the fixed
+        // step is applied here. A hitDir of (4, 0) with a step of 0.05 moves 0.2 units.
+        var newMovement = new Vector3(hitDir.x, 0, hitDir.y) * LockStepConst.fixedTime;
         entity.ReplaceMovement(newMovement);
     }
 

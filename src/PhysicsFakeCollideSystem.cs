@@ -21,7 +21,7 @@ public class PhysicsFakeCollideSystem : IExecuteSystem
     private int _count;
     private RaycastHit[] _results = new RaycastHit[4];
     /// <summary>
-    /// This can hold at most ten pairings per frame, since each pairing adds two entries.
+    /// This starts with room for ten pairings per frame and grows when needed, since each pairing adds two entries.
     /// </summary>
     private GameEntity[] _processedEntities = new GameEntity[20];
 
@@ -69,6 +69,11 @@ public class PhysicsFakeCollideSystem : IExecuteSystem
                     }
 
                     AddForce(playerEntity, invalidOther, hitData);
+
+                    if (_count + 2 > _processedEntities.Length)
+                    {
+                        System.Array.Resize(ref _processedEntities, _processedEntities.Length * 2);
+                    }
 
                     _processedEntities[_count++] = playerEntity;
                     _processedEntities[_count++] = invalidOther;
@@ -118,8 +123,8 @@ public class PhysicsFakeCollideSystem : IExecuteSystem
     {
         var setting = GameController.Instance.GetBattleSetting();
 
-        var pos1 = (Vector2)caster.position.value;
-        var pos2 = (Vector2)target.position.value;
+        var pos1 = new Vector2(caster.position.value.x, caster.position.value.z);
+        var pos2 = new Vector2(target.position.value.x, target.position.value.z);
         // The knock direction runs from caster to target in 2D, and if both share a position it is
         // zero.
         var dir = (pos2 - pos1).normalized;
