@@ -92,7 +92,10 @@ public class StateMachine<T>
         //keep a record of the sprevious state
         m_previousState = m_currentState;
         //call the exit method of the existing state
-        m_currentState.Exit(m_owner);
+        if (m_currentState != null)
+        {
+            m_currentState.Exit(m_owner);
+        }
         //change state to new state
         m_currentState = newState;
         //call the entry method of the new state
