@@ -13,12 +13,12 @@ public class TriggerData {
     public TriggerStatus status = TriggerStatus.Exit;
 
     /// <summary>
-    /// The shift by zero leaves detectorId unchanged, so the key is just the sum of the two ids;
-    /// for example 3 and 5 give the same key as 5 and 3.
+    /// detectorId fills the high 32 bits and targetId the low 32 bits, so each pair of ids has its own key;
+    /// for example 3 and 5 give a different key from 5 and 3.
     /// </summary>
     public long key {
         get {
-            return  (detectorId << 0) + targetId;
+            return  ((long)detectorId << 32) | (uint)targetId;
 		} 
 	}
 }
