@@ -28,6 +28,7 @@ public class UView : MonoBehaviour, ECS.IView, IDestroyedListener, IPositionList
         entity.AddDestroyedListener(this);
         entity.AddPositionListener(this);
         entity.AddRotationListener(this);
+        entity.AddLayerListener(this);
 
         _gameObject = this.gameObject;
         _transform = this.transform;
