@@ -95,6 +95,11 @@ namespace XFootball.Framework.Message
                 //获得接受者
                 BaseGameEntity receiver = Obsolete.EntityManager.Instance.GetEntityFromID(telegram.receiver);
                 //发送消息
+                if (receiver == null)
+                {
+                    UnityEngine.Debug.LogWarning("No Receiver with ID of: " + telegram.receiver + " found!");
+                    continue;
+                }
                 Discharge(receiver, telegram);
             }
         }
