@@ -94,7 +94,7 @@ public sealed class CharacterDetectionSystem : IExecuteSystem
             }
             // Unlike cheese and items, every creep in range is handled, with no break after the
             // first.
-            foreach (var j in _npcs)
+            foreach (var j in _npcs.GetEntities())
             {
                 if (j.isDead) continue;
                 if (Distance(ref pos1, ref j.position.value) < 30)
