@@ -358,6 +358,7 @@ public class CreepTargetSystem : IExecuteSystem
 
                         if (minDist < range && Vector2.Dot(creep.facing.value.normalized, targetPlayer.facing.value.normalized) > npcStruct.NPCSyncAngle)
                         {
+                            creep.moveDir.value = new Vector3(-dir.x, dir.y, -dir.z);
                             RandomAngle(creep, npcStruct);
                         }
                         else
@@ -529,7 +530,7 @@ public class CreepTargetSystem : IExecuteSystem
         randomD *= Mathf.Pow(-1, randomSign);
 
         creep.ReplaceTime(npcStruct.NPCEscapeTime);
-        creep.moveDir.value = new Vector3(Mathf.Cos(randomD * Mathf.Deg2Rad), 0, Mathf.Sin(randomD * Mathf.Deg2Rad));
+        creep.moveDir.value = Quaternion.Euler(0, randomD, 0) * creep.moveDir.value;
     }
 
     private void ReplaceCreepStatus(GameEntity creep, CreepStatus creepStatus)
