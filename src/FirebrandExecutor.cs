@@ -20,7 +20,7 @@ public class FirebrandExecutor : BuffExecutor
     {
         GameEntity owner = buff.target.value;
         owner.isFirebrand = true;
-        if(owner.isCharacter && owner.owner.value.isLocal)
+        if(owner.isCharacter && owner.hasOwner && owner.owner.value.isLocal)
         {
         	AppFacade.SendNotification("Battle_Add_Buff", GetBuffType());
         }

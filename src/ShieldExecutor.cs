@@ -19,7 +19,7 @@ public class ShieldExecutor : BuffExecutor
     {
         GameEntity owner = buff.target.value;
         owner.ReplaceShield((int)buffStruct.BuffParams[0]);
-        if (owner.isCharacter && owner.owner.value.isLocal)
+        if (owner.isCharacter && owner.hasOwner && owner.owner.value.isLocal)
         {
         	AppFacade.SendNotification("Battle_Add_Buff", GetBuffType());
         }
@@ -39,7 +39,7 @@ public class ShieldExecutor : BuffExecutor
         {
         	buff.time.value = buff.duration.value;
         }
-        if (owner.isCharacter && owner.owner.value.isLocal)
+        if (owner.isCharacter && owner.hasOwner && owner.owner.value.isLocal)
         {
             // Sends the fraction of time left. This is 0 once the shield breaks.
             AppFacade.SendNotification("Battle_Change_Buff", new BuffVo { buffType = GetBuffType(), value = 1 - buff.time.value / buff.duration.value });
