@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Config;
 
@@ -44,7 +45,7 @@ public class BuffConfig : ConfigBase
             info.BuffName = contents[i++];
             info.Icon = contents[i++];
             info.Silder = contents[i++];
-            info.Duration = Convert.ToSingle(contents[i++]);
+            info.Duration = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             info.ExcludeBuffType = GetBuffTypes(contents[i++]);
             info.BuffStartAnmi = contents[i++];
             info.BuffENdAnmi = contents[i++];
@@ -109,7 +110,7 @@ public class BuffConfig : ConfigBase
 
             try
             {
-                float type = Convert.ToSingle(values[i]);
+                float type = Convert.ToSingle(values[i], CultureInfo.InvariantCulture);
                 paramList.Add(type);
 
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -36,12 +37,12 @@ public class ChiefConfig : ConfigBase
 
             // ToInt16 throws for ids outside -32768..32767, even though the key is an int.
             info.id = Convert.ToInt16(contents[i++]);
-            info.chiefTime = Convert.ToSingle(contents[i++]);
-            info.chiefChangeEnergy = Convert.ToSingle(contents[i++]);
-            info.noDamageTime = Convert.ToSingle(contents[i++]);
-            info.awardEnergy = Convert.ToSingle(contents[i++]);
-            info.changeChiefNoDamageTime = Convert.ToSingle(contents[i++]);
-            info.changeChiefRecoverEnergy = Convert.ToSingle(contents[i++]);
+            info.chiefTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.chiefChangeEnergy = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.noDamageTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.awardEnergy = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.changeChiefNoDamageTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.changeChiefRecoverEnergy = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
 
 
             // On a duplicate id the first row wins, and the later one is only logged.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -34,11 +35,11 @@ public class DistConfig : ConfigBase
         {
             info = new DistStruct();
             info.ID = Convert.ToInt32(contents[i++]);
-            info.LowerLimit = Convert.ToSingle(contents[i++]);
+            info.LowerLimit = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             // Added before the duplicate check, so a duplicate limit still appears here while the
             // dictionary keeps only the first row.
             radios.Add(info.LowerLimit);
-            info.Dist = Convert.ToSingle(contents[i++]);
+            info.Dist = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
 
             if (distDictionary.ContainsKey(info.LowerLimit))
             {

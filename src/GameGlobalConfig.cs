@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -44,7 +45,7 @@ public class GameGlobalConfig : ConfigBase
             if (info.param.Count <= 0)
             {
                 // Throws if the single value is not numeric, which aborts the load.
-                info.param_0 = Convert.ToSingle(info.param0);
+                info.param_0 = Convert.ToSingle(info.param0, CultureInfo.InvariantCulture);
             }
             info.param1 = contents[i++];
             info.param2 = contents[i++];
@@ -76,7 +77,7 @@ public class GameGlobalConfig : ConfigBase
             {
                 try
                 {
-                    paramList.Add(Convert.ToSingle(values[i].Trim()));
+                    paramList.Add(Convert.ToSingle(values[i].Trim(), CultureInfo.InvariantCulture));
                 }
                 catch (Exception e)
                 {

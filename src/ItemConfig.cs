@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Config;
 
@@ -48,16 +49,16 @@ public class ItemConfig : ConfigBase
             info.ModelName = contents[i++];
             // Enum.Parse throws on an unknown ItemType or BuffType name, which aborts the load.
             info.ItemType = (ItemType)Enum.Parse(typeof(ItemType), contents[i++]);
-            info.RespawnTime = Convert.ToSingle(contents[i++]);
+            info.RespawnTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             info.RespawnCount = Convert.ToInt32(contents[i++]);
-            info.LifeTime = Convert.ToSingle(contents[i++]);
+            info.LifeTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             info.StartCount = Convert.ToInt32(contents[i++]);
             info.Count = Convert.ToInt32(contents[i++]);
             info.BuffType = (BuffType)Enum.Parse(typeof(BuffType), contents[i++]);
-            info.FlashTime = Convert.ToSingle(contents[i++]);
-            info.Param1 = Convert.ToSingle(contents[i++]);
-            info.Param2 = Convert.ToSingle(contents[i++]);
-            info.Param3 = Convert.ToSingle(contents[i++]);
+            info.FlashTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.Param1 = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.Param2 = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.Param3 = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             // On a duplicate id the first row wins, and the later one is only logged.
             if (mapDictionary.ContainsKey(info.Id))
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -82,48 +83,48 @@ public class NpcConfig : ConfigBase
             info.angSpeedList = GetFloatList(info.angSpeed);
             info.priSpeed = contents[i++];
             info.priSpeedList = GetFloatList(info.priSpeed);
-            info.priEnergy = Convert.ToSingle(contents[i++]);
-            info.vision = Convert.ToSingle(contents[i++]);
-            info.npcVission = Convert.ToSingle(contents[i++]);
+            info.priEnergy = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.vision = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.npcVission = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             info.count = contents[i++];
             info.countList = GetIntList(info.count);
-            info.impactIncreese = Convert.ToSingle(contents[i++]);
-            info.impactReduce = Convert.ToSingle(contents[i++]);
-            info.stopTime = Convert.ToSingle(contents[i++]);
-            info.trapEnergy = Convert.ToSingle(contents[i++]);
-            info.counterLK = Convert.ToSingle(contents[i++]);
-            info.counterRotateArg = Convert.ToSingle(contents[i++]);
-            info.counterEnergy = Convert.ToSingle(contents[i++]);
-            info.counterAngle = Convert.ToSingle(contents[i++]);
-            info.runawayTimeMax = Convert.ToSingle(contents[i++]);
-            info.runawayTimeMin = Convert.ToSingle(contents[i++]);
-            info.runawaySpeed = Convert.ToSingle(contents[i++]);
-            info.runawayTime = Convert.ToSingle(contents[i++]);
-            info.runawayStopTime = Convert.ToSingle(contents[i++]);
-            info.cruiseSpd = Convert.ToSingle(contents[i++]);
-            info.runEnergyReduce = Convert.ToSingle(contents[i++]);
-            info.cruiseEnergyReduce = Convert.ToSingle(contents[i++]);
-            info.energyRecover = Convert.ToSingle(contents[i++]);
-            info.energyToRun = Convert.ToSingle(contents[i++]);
-            info.energyToCruise = Convert.ToSingle(contents[i++]);
-            info.npcColliderDis = Convert.ToSingle(contents[i++]);
-            info.NpcAccelerateDist = Convert.ToSingle(contents[i++]);
-            info.NPCAccelerateRadio = Convert.ToSingle(contents[i++]);
-            info.NPCEscapeAngle1 = Convert.ToSingle(contents[i++]);
-            info.NPCEscapeAngle2 = Convert.ToSingle(contents[i++]);
-            info.NPCSyncAngle = Convert.ToSingle(contents[i++]);
+            info.impactIncreese = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.impactReduce = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.stopTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.trapEnergy = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.counterLK = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.counterRotateArg = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.counterEnergy = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.counterAngle = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.runawayTimeMax = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.runawayTimeMin = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.runawaySpeed = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.runawayTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.runawayStopTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.cruiseSpd = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.runEnergyReduce = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.cruiseEnergyReduce = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.energyRecover = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.energyToRun = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.energyToCruise = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.npcColliderDis = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.NpcAccelerateDist = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.NPCAccelerateRadio = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.NPCEscapeAngle1 = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.NPCEscapeAngle2 = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.NPCSyncAngle = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             // Stored as a cosine, not in degrees. For example, a table value of 60 becomes 0.5, so
             // a dot product compared against it needs no further conversion.
             info.NPCSyncAngle = Mathf.Cos(info.NPCSyncAngle * Mathf.Deg2Rad);
-            info.NPCEscapeTime = Convert.ToSingle(contents[i++]);
-            info.NPCReflactTime = Convert.ToSingle(contents[i++]);
-            info.AxeNPCMana = Convert.ToSingle(contents[i++]);
-            info.Repulsion = Convert.ToSingle(contents[i++]);
+            info.NPCEscapeTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.NPCReflactTime = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.AxeNPCMana = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
+            info.Repulsion = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             // Read as integers, so decimal text throws.
             info.AvoidSameKind = Convert.ToInt32(contents[i++]);
             info.SeekNum = Convert.ToInt32(contents[i++]);
             info.RoundEffects = GetStringList(contents[i++]);
-            info.NPCLimitMana = Convert.ToSingle(contents[i++]);
+            info.NPCLimitMana = Convert.ToSingle(contents[i++], CultureInfo.InvariantCulture);
             info.HurtEffects = GetStringList(contents[i++]);
 
             // On a duplicate id the first row wins, and the later one is only logged.
@@ -166,7 +167,7 @@ public class NpcConfig : ConfigBase
             {
                 try
                 {
-                    paramList.Add(Convert.ToSingle(values[i].Trim()));
+                    paramList.Add(Convert.ToSingle(values[i].Trim(), CultureInfo.InvariantCulture));
                 }
                 catch (Exception e)
                 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System; //获取类型信息
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// One row of PlayerConfig. Fields are filled in column order by Load, so adding or moving a field
@@ -78,56 +79,56 @@ public class PlayerConfig : ConfigBase
         {
             DPlayerStruct mPlayerStruct = new DPlayerStruct();
             mPlayerStruct.playerID = tArray[i]; i++;
-            mPlayerStruct.modelH = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.modelW = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.angSpeed = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.priSpeed = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.priEnergy = Convert.ToSingle(tArray[i]); i++;
+            mPlayerStruct.modelH = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.modelW = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.angSpeed = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.priSpeed = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.priEnergy = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
             mPlayerStruct.deathEnergy = Convert.ToInt32(tArray[i]); i++;
             mPlayerStruct.maxEnergy = Convert.ToInt32(tArray[i]); i++;
-            mPlayerStruct.priQuality = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.energyReduce = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.itemEnergy = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.counterEnergy = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.trapEnergy = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.killEnergy = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.midEnergy = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.midSpeed = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.midQuality = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.highEnergy = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.highSpeed = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.highQuality = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.counterLK = Convert.ToSingle(tArray[i]); i++;
+            mPlayerStruct.priQuality = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.energyReduce = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.itemEnergy = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.counterEnergy = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.trapEnergy = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.killEnergy = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.midEnergy = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.midSpeed = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.midQuality = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.highEnergy = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.highSpeed = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.highQuality = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.counterLK = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
 
-            mPlayerStruct.runawaySpeed = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.runawayTime = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.runawayStopTime = Convert.ToSingle(tArray[i]); i++;
+            mPlayerStruct.runawaySpeed = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.runawayTime = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.runawayStopTime = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
 
             // Stored squared so it can be compared with squared distances without a square root.
             // For example, 3 in the table becomes 9.
-            mPlayerStruct.axeDis = Convert.ToSingle(tArray[i]); mPlayerStruct.axeDis *= mPlayerStruct.axeDis; i++;
-            mPlayerStruct.axeAngle = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.chiefAxeAngle = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.axePercent = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.axeMana = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.axeUseCD = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.chiefAxeUseCD = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.beAxeCD = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.chiefBeAxeCD = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.axeTriggerMana = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.axeRange = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.chiefAxeRange = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.axeFarLimit = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.chiefAxeFarLimit = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.axeNearLimit = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.AxeAttackLowerLimit = Convert.ToSingle(tArray[i]); i++;
-            mPlayerStruct.AxeDelayTime = Convert.ToSingle(tArray[i]); i++;
+            mPlayerStruct.axeDis = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); mPlayerStruct.axeDis *= mPlayerStruct.axeDis; i++;
+            mPlayerStruct.axeAngle = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.chiefAxeAngle = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.axePercent = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.axeMana = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.axeUseCD = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.chiefAxeUseCD = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.beAxeCD = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.chiefBeAxeCD = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.axeTriggerMana = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.axeRange = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.chiefAxeRange = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.axeFarLimit = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.chiefAxeFarLimit = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.axeNearLimit = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.AxeAttackLowerLimit = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            mPlayerStruct.AxeDelayTime = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
 
             // A cell without '|' gives an empty list, even if it holds one name. "a|b" gives
             // ["a","b"].
             mPlayerStruct.RoundEffect = GetStringList(tArray[i]); i++;
             // No i++ here because the for loop's increment moves to the next row.
-            mPlayerStruct.AxedamageForNPC = Convert.ToSingle(tArray[i]);
+            mPlayerStruct.AxedamageForNPC = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture);
 
             // On a duplicate id the first row is kept and later rows are only logged.
             if (playerDictionary.ContainsKey(mPlayerStruct.playerID))

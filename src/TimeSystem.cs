@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Entitas;
 using FishRun;
 using LockStep;
@@ -31,12 +32,12 @@ public sealed class TimeSystem : IExecuteSystem
         _updateList = new List<float>();
         // Each entry is a period, not a rate: a config value of 2 gives 0.5, one score tick every
         // half second. A value of 0 gives infinity, so no tick follows.
-        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(824).param0));
-        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(825).param0));
-        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(826).param0));
-        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(827).param0));
-        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(828).param0));
-        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(829).param0));
+        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(824).param0, CultureInfo.InvariantCulture));
+        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(825).param0, CultureInfo.InvariantCulture));
+        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(826).param0, CultureInfo.InvariantCulture));
+        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(827).param0, CultureInfo.InvariantCulture));
+        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(828).param0, CultureInfo.InvariantCulture));
+        _updateList.Add(1 / Convert.ToSingle(AppFacade.DManager.DDataTableManager.GetGameGlobalConfig(829).param0, CultureInfo.InvariantCulture));
 
         _battleProxy = AppFacade.RetrieveProxy<BattleProxy>();
         _battleProxy.ResetPVEScore();

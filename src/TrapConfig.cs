@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 //Trap 陷阱静态结构
 
@@ -34,9 +35,9 @@ public class TrapConfig : ConfigBase
             // Enum.Parse is case-sensitive and throws ArgumentException on a name that is not a
             // TrapEnum member.
             ts.trapEnum = (TrapEnum)Enum.Parse(typeof(TrapEnum), tArray[i]); i++;
-            ts.vectorX = Convert.ToSingle(tArray[i]); i++;
-            ts.vectorY = Convert.ToSingle(tArray[i]); i++;
-            ts.vectorZ = Convert.ToSingle(tArray[i]);
+            ts.vectorX = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            ts.vectorY = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture); i++;
+            ts.vectorZ = Convert.ToSingle(tArray[i], CultureInfo.InvariantCulture);
             // A duplicate id is dropped from trapDictionary, but its position is still added to
             // trapDic below.
             if (trapDictionary.ContainsKey(ts.id))
