@@ -191,10 +191,11 @@ namespace Entitas
             return _entities.First();
         }
 
-        // Iterates a snapshot, so the loop body may change the group's membership.
+        // Iterates the group itself, as Entitas does: a loop body that changes its membership
+        // makes the next step throw.
         public IEnumerator<TEntity> GetEnumerator()
         {
-            return ((IEnumerable<TEntity>)GetEntities()).GetEnumerator();
+            return _entities.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
