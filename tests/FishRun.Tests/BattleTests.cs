@@ -180,6 +180,57 @@ namespace FishRun.Tests
         }
 
         [Fact]
+        public void AStrongerFishEatsEveryCreepBesideItInOnePass()
+        {
+            using (var game = new Game())
+            {
+                game.StartBattle(BattleType.Pve);
+                Services.Instance.PropertyService.ManaChange(Fish, 200 - Fish.mana.value);
+                // Two units to each side: within CharacterDetectionSystem's reach, beyond the creeps' own collider distance.
+                Vector3 side = new Vector3(-Fish.facing.value.y, 0, Fish.facing.value.x).normalized * 2;
+                GameEntity first = Services.Instance.CreatorService.CreateCreep(Fish.position.value + side, 0);
+                GameEntity second = Services.Instance.CreatorService.CreateCreep(Fish.position.value - side, 0);
+                Until(() => first.isDead || second.isDead);
+                Assert.True(first.isDead && second.isDead);
+            }
+        }
+
+        [Fact]
+        public void APvpSwingAtAFishInReachHitsItAndUsesUpTheAoeAxe()
+        {
+            using (var game = new Game())
+            {
+                game.StartBattle(BattleType.Pvp);
+                int frame = 0;
+                Action<FrameCommand> step = command =>
+                {
+                    var data = new FrameData { FrameIndex = frame++ };
+                    if (command != null)
+                    {
+                        data.CommandList = new List<byte[]> { ThriftSerialize.Serialize(command) };
+                    }
+                    Game.Deliver(new SCFrame { FrameData = new List<FrameData> { data } });
+                    TestWorld.Frames(0.08f);
+                };
+                Services.Instance.BuffService.AddBuff(Fish, 0, BuffType.AOEAxe, 10f);
+                GameEntity other = AppFacade.RetrieveProxy<BattleProxy>().CreatePlayer(1, Vector3.zero, 900, 100, -1).controlledCharacter.value;
+                step(null);
+                Vector2 facing = Fish.facing.value.normalized;
+                other.ReplacePosition(Fish.position.value + new Vector3(facing.x, 0, facing.y) * 1.3f);
+                float mana = other.mana.value;
+
+                step(new FrameCommand { OperateId = AppFacade.RetrieveProxy<UserProxy>().UserId, Type = (int)CommandType.AxeAttack });
+                Assert.False(Fish.isAOEAxe);
+                // The hit on a fish lands after AxeDelayTime (0.3 s): four steps of 0.02 s a frame.
+                for (int i = 0; i < 4; i++)
+                {
+                    step(null);
+                }
+                Assert.True(other.mana.value < mana, "mana " + other.mana.value);
+            }
+        }
+
+        [Fact]
         public void ABuffExpiresAfterItsDurationAndItsIconGoes()
         {
             using (var game = new Game())
