@@ -1,291 +1,223 @@
-using AutoGen;
-using Config;
-using Framework.Network;
-using PureMVC.Patterns;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using System.Collections;
+using Framework.Network;
+using Framework.UI;
+using Config;
+using Framework.Utils;
 
-public class ChangeModelScrollRect : ScrollRect
-{
-    public System.Action<PointerEventData> OnDragEndHandel;
-    public override void OnEndDrag(PointerEventData eventData)
-    {
-        base.OnEndDrag(eventData);
-        if (OnDragEndHandel != null)
-        {
-            OnDragEndHandel.Invoke(eventData);
-        }
-    }
-    public void ShowItemByIndex(int index)
-    {
-        // Each item is 350 units wide; index 1 puts the content at x=0 and index 3 at x=-700.
-        float perWidth = -350;
-        float width = (index - 1) * perWidth;
-        content.localPosition = new Vector3(width, content.localPosition.y, content.localPosition.z);
-        // Stops inertia so the jump is not carried on by earlier scroll speed.
-        StopMovement();
-    }
-}
 namespace FishRun
 {
-    public class ChangeModelItemUI : UIBase
+    /// <summary>
+    /// 模式选择UI
+    /// </summary>
+    public class ChangeModelUI : UIBase
     {
-        public const string RESOURCE_NAME = "ChangeModelItemUI";
+        public const string RESOURCE_NAME = "ChangeModelUI";
 
-        public GameObject LockIcon { get; private set; }
-        public Image NameBG { get; private set; }
-        public Image HeadIcon { get; private set; }
-        public Toggle ThisToggle { get; private set; }
-        public int FishConfigId { get; private set; }
+        public Transform ItemListFather { get; private set; }
 
+        public ToggleGroup ThisToggleGroup { get; private set; }
+
+        private RawImage m_ModelImage;
         private Text m_NameText;
+        private Text m_DesText;
 
-        public SafeAction<int> SelectOneItem;
+        private GameObject UnlockConditionObj;
+        private Slider UnlockBar;
+        private Text BarText;
+        private Text UnlockText;
+        //按键变灰？
+        private Button m_SelectBtn;
+        private Text m_SelectBtnText;
+        private Image SelectBtnImage; 
+
+        public RawImage ModelImage
+        {
+            get
+            {
+                return m_ModelImage;
+            }
+        }
+
+        public GameObject ModelPoint;
+        public int ModelId { get; private set; }
+
+        private Config.FishConfig fishConfig;
+
+        private Coroutine m_RandomAnimCoroutine;
 
         public override void InitUI()
         {
             base.InitUI();
-
-            LockIcon = GetObj("Lock");
-            NameBG = GetCom<Image>("NameBG");
-            m_NameText = GetCom<Text>("NameText");
-            ThisToggle = GetCom<Toggle>("Toggle");
-            HeadIcon = GetCom<Image>("HeadIcon");
-
-            ThisToggle.onValueChanged.AddListener(OnToggleValueChange);
+            ItemListFather = GetObj("Content").transform;
+            ThisToggleGroup = GetCom<ToggleGroup>("Content");
+            m_ModelImage = GetCom<RawImage>("ModelDisplayTexture");
+            m_NameText = GetCom<Text>("DisplayName");
+            m_DesText = GetCom<Text>("Des");
+            ModelPoint = GetObj("ModelPoint");
+            UnlockConditionObj = GetObj("UnlockCondition");
+            UnlockBar = GetCom<Slider>("UnlockBar");
+            UnlockText = GetCom<Text>("UnlockText");
+            BarText = GetCom<Text>("BarText");
+            m_SelectBtn = GetCom<Button>("ConfirmSelectBtn");
+            SelectBtnImage = GetCom<Image>("ConfirmSelectBtn");
+            m_SelectBtnText = GetCom<Text>("ConfirmSelectBtnText");
+            // -1 matches no model, so the first UpdateInfo always reaches ShowModel.
+            ModelId = -1;
         }
 
-        private void OnToggleValueChange(bool isSelect)
+        /// <summary>
+        /// 暂时为鱼类选择动画使用
+        /// </summary>
+        /// <param name="aniName"></param>
+        public void PlayAni(string aniName)
         {
-            if (isSelect)
+            ShowModelManager.Instance.PlayAni(aniName, ModelPoint.transform);
+        }
+
+        private void ShowModel(int modelId)
+        {
+            // Negative ids are ignored. An id equal to the one already displayed is skipped, so
+            // UpdateInfo must assign ModelId only after this call, or the new model would never be
+            // shown.
+            if (modelId < 0 || modelId == ModelId) return;
+            FishConfig fishConfig = ConfigManager.Instance.GetFishConfigByID(modelId);
+            ShowModelManager.Instance.ShowModel(modelId, ModelPoint.transform, new Vector3(0, 0, -600f));
+        }
+
+        /// <summary>
+        /// Shows the model, fills its name and description, restarts the random idle animation,
+        /// then sets the button and the unlock panel. A null condition hides the unlock panel.
+        /// </summary>
+        internal void UpdateInfo(int modelId, ChangeModelUIType changeModelDisplayUIType, UnlockModelCondition unlockModelCondition = null)
+        {
+            ShowModel(modelId); 
+            this.ModelId = modelId;
+            if (modelId > 0)
             {
-                // Only the toggle being turned on reports a selection; the one being turned off
-                // just changes its look.
-                SelectOneItem.SafeInvoke(FishConfigId);
-            }
-
-            HeadIcon.color = isSelect ? Color.white : Color.gray;
-            NameBG.sprite = isSelect ? ResourcesMgr.LoadSprite("Textures/ChangeModel/xuanze_xuanzhong1"): ResourcesMgr.LoadSprite("Textures/ChangeModel/xuanze_weixuanzhong1");
-        }
-
-        internal void UpdateInfo(FishConfig oneConfig, ChangeModelUIType changeModelUIType, System.Action<int> selectThis)
-        {
-            // The cast expects the passed delegate to be convertible to SafeAction<int>.
-            SelectOneItem = (SafeAction<int>)selectThis;
-            FishConfigId = oneConfig.Id;
-            m_NameText.text = oneConfig.Name;
-            HeadIcon.sprite = ResourcesMgr.LoadSprite(oneConfig.Icon);
-            UIUtil.SetGray(HeadIcon, changeModelUIType == ChangeModelUIType.Lock);
-            LockIcon.SetActive(changeModelUIType == ChangeModelUIType.Lock);
-        }
-    }
-
-    public class ChangeModelMediator : Mediator
-    {
-        public new const string NAME = "ChangeModelMediator";
-
-        private ChangeModelUI _ui;
-        private List<ChangeModelItemUI> m_ItemList;
-
-        public ChangeModelMediator(UIBase viewComponent) : base(NAME,viewComponent)
-        {
-            _ui = (ChangeModelUI)viewComponent;
-            _ui.InitUI();
-            _ui.BindButtons(this, new string[] { "ConfirmSelectBtn", "CloseBtn" });
-            m_ItemList = new List<ChangeModelItemUI>();
-            InitItems();
-        }
-
-        public override void OnRemove()
-        {
-            base.OnRemove();
-            for (int i = 0; i < m_ItemList.Count; i++)
-            {
-                UnityEngine.Object.Destroy(m_ItemList[i].gameObject);
-            }
-            // The list is set to null after the items are destroyed, so the mediator cannot build
-            // items again.
-            m_ItemList = null;
-            
-        }
-
-        public override IList<string> ListNotificationInterests()
-        {
-            return new List<string>()
-            {
-                NotificationType.ChangeModel_Success,
-                NotificationType.ChangeModel_Failed
-            };
-        }
-
-        public override void HandleNotification(PureMVC.Interfaces.INotification notification)
-        {
-            if (notification.Name == NotificationType.ChangeModel_Success)
-            {
-                // The notification body is expected to be the new model id as an int.
-                int changeModelId = (int)notification.Body;
-                ShowSelectModel(changeModelId);
-                AppFacade.SendNotification(NotificationType.HomeUI_OnChangeModel);
-            }
-            else if (notification.Name == NotificationType.ChangeModel_Failed)
-            {
-            }
-        }
-
-        private void InitItems()
-        {
-            _ui.gameObject.SetActive(true);
-            FishConfigTable configs = Singleton<ConfigManager>.Instance.TryGetConfig<FishConfigTable>();
-            ChangeModelItemUI canUseItemUI = null;
-            foreach (var config in configs.Table)
-            {
-                ChangeModelItemUI itemUI = UIManager.Create<ChangeModelItemUI>();
-                if (itemUI)
+                this.fishConfig = ConfigManager.Instance.GetFishConfigByID(modelId);
+                if (this.fishConfig != null)
                 {
-                    itemUI.InitUI();
-                    itemUI.ThisToggle.group = _ui.ThisToggleGroup;
-                    itemUI.transform.SetParent(_ui.ItemListFather, false);
-                    m_ItemList.Add(itemUI);
-                    ChangeModelUIType modelState = GetChangeModelDisplayUITypeById(config.Key);
-                    itemUI.UpdateInfo(config.Value, modelState, ShowSelectModel);
-                    if(modelState == ChangeModelUIType.Use)
+                    m_NameText.text = this.fishConfig.Name;
+                    m_DesText.text = this.fishConfig.Des;
+                    // Stop the previous loop first so that switching fish never leaves two
+                    // coroutines playing animations together.
+                    if (m_RandomAnimCoroutine != null)
                     {
-                        canUseItemUI = itemUI;
+                        StopCoroutine(m_RandomAnimCoroutine);
+                        m_RandomAnimCoroutine = null;
+                    }
+                    // Unity cannot start a coroutine on an inactive object, so the loop only
+                    // starts while the UI is visible.
+                    if (this.gameObject.activeInHierarchy)
+                    {
+                        m_RandomAnimCoroutine = StartCoroutine(RandomPlayAnim());
                     }
                 }
             }
-            // The equipped skin's toggle is turned on after all items exist so the group ends with
-            // one toggle selected.
-            if(canUseItemUI != null)
-            {
-                _ui.ThisToggleGroup.SetAllTogglesOff();
-                canUseItemUI.ThisToggle.isOn = true;
-            }
 
-            UserProxy userProxy = AppFacade.RetrieveProxy<UserProxy>();
-            // The detail panel first shows the skin in use, whatever toggle state the items hold.
-            ShowSelectModel(userProxy.ModelId);
+            SetBtnState(changeModelDisplayUIType);
+            SetUnlockModelCondition(unlockModelCondition);
         }
 
-        void OnClickConfirmSelectBtn(PointerEventData e)
+        /// <summary>
+        /// 设置解锁相关的信息
+        /// </summary>
+        private void SetUnlockModelCondition(UnlockModelCondition unlockModelCondition)
         {
-            MonoSingleton<AudioManager>.instance.PlayEffect(AudioEnum.Common_ClickBtn);
-            
-            UserProxy userProxy = AppFacade.RetrieveProxy<UserProxy>();
-            // Confirming the skin already in use only closes the screen and sends nothing to the
-            // server.
-            if (userProxy.ModelId == _ui.ModelId)
+            if (unlockModelCondition == null)
             {
-                OnClickCloseBtn(null);
+                UnlockConditionObj.SetActive(false);
                 return;
             }
-
-            CSModifyModel model = new CSModifyModel();
-            model.ModelId = _ui.ModelId;
-            NetworkManager.Instance.SendMsgToServer(model);
-            // The screen closes right after sending; the result comes later as a ChangeModel
-            // notification.
-            UIManager.Close<ChangeModelUI>();
-        }
-
-        void OnClickCloseBtn(PointerEventData e)
-        {
-            MonoSingleton<AudioManager>.instance.PlayEffect(AudioEnum.Common_ClickBtn);
-            UIManager.Close<ChangeModelUI>();
-        }
-
-        private void ShowSelectModel(int modelId)
-        {
-            ChangeModelUIType type = GetChangeModelDisplayUITypeById(modelId);
-            if(type == ChangeModelUIType.Lock)
+            UnlockConditionObj.SetActive(true);
+            // Progress as a 0–1 fraction for the slider, e.g. 3 of 7 days gives about 0.43.
+            float schedule = (float)unlockModelCondition.CurrentSchedule / (float)unlockModelCondition.Schedule;
+            switch (unlockModelCondition.ThisConditionType)
             {
-                UnlockModelCondition condition = GetUnlockModelCondition(modelId);
-                _ui.UpdateInfo(modelId, type, condition);
-            }
-            else
-            {
-                _ui.UpdateInfo(modelId, type);
-            }            
-        }
-
-        /// <summary>
-        /// 获取解锁条件
-        /// </summary>
-        private UnlockModelCondition GetUnlockModelCondition(int modelID)
-        {
-            // Award rewards are searched first and daily-ranking rewards second; the first match
-            // wins, and null means neither table grants this skin.
-            UnlockModelCondition condition = null;
-            AwardConfigTable awardConfigs = Singleton<ConfigManager>.Instance.TryGetConfig<AwardConfigTable>();
-            foreach (var config in awardConfigs.Table)
-            {
-                if(config.Value.AwardType == 2)//奖励类型为皮肤
-                {
-                    if(config.Value.AwardId == modelID)
-                    {
-                        condition = new UnlockModelCondition();
-                        condition.ThisConditionType = (AwardConditionType)config.Value.ConditionType;
-                        condition.Schedule = config.Value.ConditionValue;
-                        condition.CurrentSchedule = GetCurrentSchedule(condition.ThisConditionType);
-                        return condition;
-                    }
-                }
-            }
-
-            //没有找到在签到开出的卡里找
-            DailyRankAwardConfigTable signAwardConfigs = Singleton<ConfigManager>.Instance.TryGetConfig<DailyRankAwardConfigTable>();
-            foreach (var config in signAwardConfigs.Table)
-            {
-                if (config.Value.AwardType == 2)//奖励类型为皮肤
-                {
-                    if (config.Value.AwardId == modelID)
-                    {
-                        condition = new UnlockModelCondition();
-                        condition.ThisConditionType = AwardConditionType.dailyRace;
-                        // For daily-ranking rewards the target is a rank and no current progress
-                        // is set.
-                        condition.Schedule = config.Value.Rank;
-                        return condition;
-                    }
-                }
-            }
-            return condition;
-        }
-
-        private int GetCurrentSchedule(AwardConditionType awardConditionType)
-        {
-            UserProxy userProxy = AppFacade.RetrieveProxy<UserProxy>();
-            switch (awardConditionType)
-            {             
-                case AwardConditionType.login:
-                    return userProxy.LoginDays;                   
-                case AwardConditionType.game:
-                    return userProxy.GameCount;
-                default:
-                    // Only login days and game count give progress; other condition types report
-                    // 0.
-                    return 0;
+                case AutoGen.AwardConditionType.login:
+                    UnlockText.text = string.Format("解锁条件：连续登陆{0}天", unlockModelCondition.Schedule);
+                    UnlockBar.gameObject.SetActive(true);
+                    UnlockBar.value = schedule;
+                    BarText.text = string.Format("{0}/{1}", unlockModelCondition.CurrentSchedule, unlockModelCondition.Schedule);
+                    break;
+                case AutoGen.AwardConditionType.game:
+                    UnlockText.text = string.Format("解锁条件：完成{0}局对战", unlockModelCondition.Schedule);
+                    UnlockBar.gameObject.SetActive(true);
+                    UnlockBar.value = schedule;
+                    BarText.text = string.Format("{0}/{1}", unlockModelCondition.CurrentSchedule, unlockModelCondition.Schedule);
+                    break;
+                // Daily-race unlocks have no progress count, so the bar is hidden and only the
+                // text is shown.
+                case AutoGen.AwardConditionType.dailyRace:
+                    UnlockText.text = string.Format("解锁条件：每日竞赛获得", unlockModelCondition.Schedule);
+                    UnlockBar.gameObject.SetActive(false);
+                    break;
             }
         }
 
         /// <summary>
-        /// 根据ID判读应该显示的类型
+        /// 设置底部按钮状态
         /// </summary>
-        private ChangeModelUIType GetChangeModelDisplayUITypeById(int modelID)
+        private void SetBtnState(ChangeModelUIType changeModelUIType)
         {
-            UserProxy userProxy = AppFacade.RetrieveProxy<UserProxy>();
-            // The skin in use counts as Use even if it is also in CardList; owned cards are Open,
-            // everything else Lock.
-            if (modelID == userProxy.ModelId)
-                return ChangeModelUIType.Use;
+            // Only the Use and Open states change the label. The button is clickable only in Open.
+            switch (changeModelUIType)
+            {
+                case ChangeModelUIType.Use:
+                    m_SelectBtnText.text = "已选择";
+                    SetSelectBtn(false);
+                    break;
+                case ChangeModelUIType.Open:
+                    m_SelectBtnText.text = "选  择";
+                    SetSelectBtn(true);
+                    break;
+                case ChangeModelUIType.Lock:
+                    m_SelectBtnText.text = "未解锁";
+                    SetSelectBtn(false);
+                    break;
+            }
+        }
 
-            if (userProxy.CardList != null && userProxy.CardList.Contains(modelID))
-                return ChangeModelUIType.Open;
+        /// <summary>
+        /// 设置切换按钮的状态
+        /// </summary>
+        /// <param name="isActive"></param>
+        private void SetSelectBtn(bool isActive)
+        {
+            SelectBtnImage.sprite = isActive?ResourcesMgr.LoadSprite("Textures/ChangeModel/xuanze_xuanze"):ResourcesMgr.LoadSprite("Textures/ChangeModel/xuanze_jiesuo3");
+            // Disabling the Button component blocks clicks but keeps it visible. The gray sprite
+            // and gray text show the locked look.
+            m_SelectBtn.enabled = isActive;
+            var color = isActive?Color.white:Color.gray;
+            m_SelectBtnText.color = color;
+        }
 
-            return ChangeModelUIType.Lock;
+        /// <summary>
+        /// 随机播放动画
+        /// </summary>
+        /// <returns></returns>
+        private IEnumerator RandomPlayAnim()
+        {
+            // Loops until stopped in UpdateInfo, waiting the fish's own interval between random
+            // animations.
+            while (true)
+            {
+                PlayRandomAnim();
+                yield return new WaitForSeconds(fishConfig.RandomAniInterval);
+            }
+        }
+
+        /// <summary>
+        /// 播放随机动画
+        /// </summary>
+        private void PlayRandomAnim()
+        {
+            // Random.Range with int arguments excludes the upper bound, so the index is always
+            // within RandomAni.
+            string aniName = fishConfig.RandomAni[Random.Range(0, fishConfig.RandomAni.Count)];
+            this.PlayAni(aniName);
         }
     }
 }
