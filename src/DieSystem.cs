@@ -37,10 +37,7 @@ public class DieSystem : ReactiveSystem<GameEntity> {
                         e.owner.value.RemoveControlledCharacter();
                         var battleProxy = AppFacade.RetrieveProxy<BattleProxy>();
                         battleProxy.SetScore(e.owner.value.playerId.value, e.mana.value);
-                    }
 
-                    // Reads owner only when the character has one.
-                    if (e.hasOwner) {
                         var Playeralive = new PlayerAliveVO() {
                             playerId = e.owner.value.playerId.value,
                             isAlive = false
