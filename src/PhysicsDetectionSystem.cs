@@ -105,19 +105,18 @@ public class PhysicsDetectionSystem : IExecuteSystem, ISystem
                 continue;
             if (info.distance < maxDis)
             {
-                // A target already in hitRecords still becomes the result but does not get its
-                // movement changed again.
+                // A target already in hitRecords still becomes the result and bounds the rest,
+                // but does not get its movement changed again.
+                maxDis = info.distance;
                 if (!e.hitRecords.value.Contains(info.target))
                 {
-                    maxDis = info.distance;
                     // Velocities are rewritten for both detector and target here, as a side effect
                     // of detection.
                     PhysicsHelper.CalculateCollision(info.detector, info.target, info, out var e1, out var e2);
                     info.detector.ReplaceMovement(e1);
                     info.target.ReplaceMovement(e2);
                 }
-                // Because later entries are farther, after the first accepted hit the result only
-                // moves on at equal distances.
+                // Because later entries are farther, the first forward hit stays the result.
                 retData = info;
             }
         }
