@@ -42,8 +42,8 @@ public class Move2DSystem : IExecuteSystem
     private void OutOfControl(GameEntity entity)
     {
         var hitDir = entity.hitDir.value;
-        // Unlike MoveSystem, hitDir is not scaled by the fixed step here.
-        var newMovement = (Vector3)hitDir;
+        // As in MoveSystem, hitDir is speed times direction, so only the fixed step is applied.
+        var newMovement = (Vector3)hitDir * LockStepConst.fixedTime;
         entity.ReplaceMovement(newMovement);
     }
 
