@@ -94,11 +94,13 @@ namespace FishRun
             {
                 SetParagraph(vo.min, vo.max, score);
             }
-            // A null vo is guarded for the slider only. The next two lines dereference vo.config
-            // and throw when GetParagraphVo returns null.
             SetDivisionImage(ResourcesMgr.GetDivisionSprite(score, true));
-            RankIconImage.sprite = ResourcesMgr.LoadSprite("Textures/Paragraph/" + vo.config.Icon_mini);
-            RankDesText.text = string.Format("{0}{1}星",vo.config.Paragraph, vo.activeStarCount);
+            // A score that no paragraph row covers leaves the icon and text as they were.
+            if(vo != null)
+            {
+                RankIconImage.sprite = ResourcesMgr.LoadSprite("Textures/Paragraph/" + vo.config.Icon_mini);
+                RankDesText.text = string.Format("{0}{1}星",vo.config.Paragraph, vo.activeStarCount);
+            }
         }
 
         public void SetParagraph(int min, int max, int value)
