@@ -46,7 +46,7 @@ namespace FishRun
         public int RoomId { get { return roomData.RoomId; } }
         public int RoomSize { get { return roomData.RoomSize; } }
 
-        private List<RoomPlayerData> matchData;
+        private List<RoomPlayerData> matchData = new List<RoomPlayerData>();
         private MatchType matchType;
 
         public MatchType MatchT
@@ -90,6 +90,9 @@ namespace FishRun
             {
                 matchType = MatchType.InRoom;
             }
+            // Matching from a room adds the players that the held room lacks; without a room none
+            // are kept apart.
+            matchData = data.PlayerList.FindAll(p => matchType == MatchType.InRoom && GetPlayerDataById(p.UserId) == null);
             SetRoomData(data);
         }
 
@@ -146,7 +149,7 @@ namespace FishRun
         }
 
         /// <summary>
-        /// matchData is never assigned here, so calling this without it being set throws.
+        /// Takes the players that the last match added to the room back out of it.
         /// </summary>
         public void RemoveMatchPlayer()
         {
