@@ -9,11 +9,10 @@ public class SeasonManager : MonoBehaviour
     private float _time;
 
     /// <summary>
-    /// Neither stage time is set in this file, so both stay 0 unless set elsewhere; at 0 the stage
-    /// changes every frame.
+    /// Set on the scene object like the stage speeds; at 0 the stage changes every frame.
     /// </summary>
-    private float _stage1Time;
-    private float _stage2Time;
+    public float _stage1Time;
+    public float _stage2Time;
 
     public float _stage1Speed;
     public float _stage2Speed;
