@@ -232,8 +232,7 @@ namespace FishRun
             foreach (EnumLayer enumLayer in Enum.GetValues(typeof(EnumLayer)))
             {
                 if (_entityParent.ContainsKey(enumLayer)) continue;
-                // No Default entry is ever added, so a lookup falling back to Default throws
-                // KeyNotFoundException.
+                // Default gets no root; GetParent gives null for it, which is the scene root.
                 if (enumLayer == EnumLayer.Default) continue;
                 var go = new GameObject(enumLayer.ToString());
                 _entityParent.Add(enumLayer, go.transform);
@@ -265,7 +264,7 @@ namespace FishRun
             {
                 return _entityParent[layer];
             }
-            return _entityParent[EnumLayer.Default];
+            return null;
         }
 
         /// <summary>
