@@ -90,14 +90,11 @@ namespace FishRun
         {
             int score = userProxy.PlayerParagraphScore;
             ParagraphVo vo = userProxy.GetParagraphVo(score);
+            SetDivisionImage(ResourcesMgr.GetDivisionSprite(score, true));
+            // A score that no paragraph row covers leaves the slider, icon and text as they were.
             if(vo != null)
             {
                 SetParagraph(vo.min, vo.max, score);
-            }
-            SetDivisionImage(ResourcesMgr.GetDivisionSprite(score, true));
-            // A score that no paragraph row covers leaves the icon and text as they were.
-            if(vo != null)
-            {
                 RankIconImage.sprite = ResourcesMgr.LoadSprite("Textures/Paragraph/" + vo.config.Icon_mini);
                 RankDesText.text = string.Format("{0}{1}星",vo.config.Paragraph, vo.activeStarCount);
             }
