@@ -85,14 +85,14 @@ namespace FishRun
             if (roomData == null || roomData.PlayerList == null)
             {
                 matchType = MatchType.Match;
+                matchData.Clear();
             }
             else
             {
                 matchType = MatchType.InRoom;
+                // Matching from a room adds the players that the held room lacks.
+                matchData = data.PlayerList.FindAll(p => GetPlayerDataById(p.UserId) == null);
             }
-            // Matching from a room adds the players that the held room lacks; without a room none
-            // are kept apart.
-            matchData = data.PlayerList.FindAll(p => matchType == MatchType.InRoom && GetPlayerDataById(p.UserId) == null);
             SetRoomData(data);
         }
 
